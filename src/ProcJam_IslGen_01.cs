@@ -75,7 +75,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin < 100; xMin++)
+			for (xMin = 0;xMin < 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{	
@@ -104,7 +104,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin < 100; xMin++)
+			for (xMin = 0;xMin < 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{
@@ -132,7 +132,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin < 100; xMin++)
+			for (xMin = 0;xMin < 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{
@@ -217,6 +217,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 											cellChunkRDinf[currentChunk,cellBlockIDCount] = new cellChunkRD();
 											
 											cellChunkRDinf[currentChunk,cellBlockIDCount].ID = prefab.GetInstanceID().ToString();
+											cellChunkRDinf[currentChunk,cellBlockIDCount].Height = zheight;
 											
 										
 

@@ -65,8 +65,8 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 	public int radius = 40;
 	
 	/// <summary>
-	/// Row is the chunk number and column is the block counter. This builder counts blocks but
-	/// never writes records into this array.
+	/// Row is the chunk number and column is the block counter, which starts at 1. Each block is
+	/// named after its instance ID, the same string as its record's ID.
 	/// </summary>
 	public cellChunkRD [,] cellChunkRDinf = new cellChunkRD[10,200];	
 	public int cellBlockIDCount =1;
@@ -104,7 +104,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin <= 100; xMin++)
+			for (xMin = 0;xMin <= 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{	
@@ -133,7 +133,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin <= 100; xMin++)
+			for (xMin = 0;xMin <= 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{
@@ -159,7 +159,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		
 		for (;yMin <= maxChunkRecord; yMin++)
 		{
-			for (;xMin <= 100; xMin++)
+			for (xMin = 0;xMin <= 100; xMin++)
 			{
 				if (cellChunkRDinf[yMin,xMin] != null)
 				{
@@ -255,6 +255,9 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 						// the world origin. This sweeps each row along a circle instead of
 						// spinning the block in place.
 						spawned.transform.RotateAround (new Vector3(0, 0, 0), Vector3.up, steve); 
+						spawned.name = spawned.GetInstanceID().ToString();
+						cellChunkRDinf[currentChunk,cellBlockIDCount] = new cellChunkRD();
+						cellChunkRDinf[currentChunk,cellBlockIDCount].ID = spawned.GetInstanceID().ToString();
 			
 
 				
