@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using com.ootii.Cameras;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -59,7 +60,8 @@ public class Scene
         }
         catch (TargetInvocationException e)
         {
-            throw e.InnerException;
+            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            throw;
         }
     }
 
@@ -177,7 +179,8 @@ public class Scene
         }
         catch (TargetInvocationException e)
         {
-            throw e.InnerException;
+            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            throw;
         }
     }
 
