@@ -220,13 +220,7 @@ public class RectWorld_Edits7 : GLMonoBehaviour {
 				// The stored type is overwritten here, so block choice is random per cell.
 				arraypos2 = UnityEngine.Random.Range(1, 4);
 
-				// This moves the prefab asset itself each iteration; the placed copy below is
-				// created afterwards and does not take this rotation or position.
 				GameObject boxPlacable2 = endObject;
-
-				boxPlacable2.transform.parent = gridRoot.transform;
-				boxPlacable2.transform.rotation = Quaternion.Euler(new Vector3(0.0f, angle, 0.0f));
-				boxPlacable2.transform.localPosition = map[p];
 
 				if (arraypos2 == 1) {
 					boxPlacable2 = Instantiate(boxPlacable);
@@ -238,6 +232,9 @@ public class RectWorld_Edits7 : GLMonoBehaviour {
 					boxPlacable2 = Instantiate(endObject2);
 				}
 
+				boxPlacable2.transform.parent = gridRoot.transform;
+				boxPlacable2.transform.rotation = Quaternion.Euler(new Vector3(0.0f, angle, 0.0f));
+				boxPlacable2.transform.localPosition = map[p];
 
 				// Lifts 10 units per height step.
 				boxPlacable2.transform.Translate(0, height2 * 10, 0);
