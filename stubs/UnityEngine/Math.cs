@@ -68,7 +68,8 @@ namespace UnityEngine
         {
             float length = Mathf.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
             if (length == 0) return identity;
-            float half = angle * Mathf.Deg2Rad / 2;
+            // Whole turns are taken off first, so large angles keep their precision.
+            float half = angle % 360 * Mathf.Deg2Rad / 2;
             float s = Mathf.Sin(half) / length;
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(half));
         }
