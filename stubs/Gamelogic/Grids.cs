@@ -96,6 +96,9 @@ namespace Gamelogic.Grids
         {
             return (int)System.Math.Floor((double)a / b);
         }
+
+        /// <summary>a mod b, from 0 to b - 1 for a negative a too.</summary>
+        internal static int FloorMod(int a, int b) { return a - FloorDiv(a, b) * b; }
     }
 
     public interface IMap3D<TPoint>
