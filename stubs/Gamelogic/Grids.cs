@@ -89,7 +89,7 @@ namespace Gamelogic.Grids
             int rows = FloorDiv(y, y1);
             int row = y - rows * y1;
             int column = x - rows * x1;
-            return column - FloorDiv(column, x0) * x0 + x0 * row;
+            return FloorMod(column, x0) + x0 * row;
         }
 
         internal static int FloorDiv(int a, int b)

@@ -64,7 +64,7 @@ namespace Gamelogic.Grids
                 new RectPoint(point.X + 1, point.Y), new RectPoint(point.X, point.Y + 1),
                 new RectPoint(point.X - 1, point.Y), new RectPoint(point.X, point.Y - 1),
             };
-            return wrapWidth == 0 ? neighbors : neighbors.Select(p => new RectPoint(p.X - Algorithms.FloorDiv(p.X, wrapWidth) * wrapWidth, p.Y));
+            return wrapWidth == 0 ? neighbors : neighbors.Select(p => new RectPoint(Algorithms.FloorMod(p.X, wrapWidth), p.Y));
         }
     }
 
