@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Gamelogic.Grids;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -51,12 +52,13 @@ static class Program
                     break;
                 case "--call":
                     string spec = args[++i];
-                    string[] callArgs = args.Skip(i + 1).Take(scene.Method(spec, out _).GetParameters().Length).ToArray();
+                    MethodInfo method = scene.Method(spec, out _);
+                    string[] callArgs = args.Skip(i + 1).Take(method.GetParameters().Length).ToArray();
                     i += callArgs.Length;
                     afterStart.Add(() =>
                     {
                         object result = scene.Call(spec, callArgs);
-                        if (scene.Method(spec, out _).ReturnType != typeof(void)) Console.WriteLine(spec + " returned " + result);
+                        if (method.ReturnType != typeof(void)) Console.WriteLine(spec + " returned " + result);
                     });
                     break;
                 default:

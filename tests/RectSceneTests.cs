@@ -15,7 +15,7 @@ public class RectSceneTests
         return scene;
     }
 
-    static Cell[] Cells() { return Object.FindObjectsOfType<Cell>().Where(c => c.name.EndsWith("(Clone)")).ToArray(); }
+    internal static Cell[] Cells() { return Object.FindObjectsOfType<Cell>().Where(c => c.name.EndsWith("(Clone)")).ToArray(); }
 
     [Fact]
     public void RectWorldRaisesEachColumnByTheRedOfItsPixel()

@@ -7,8 +7,6 @@ using Xunit;
 
 public class TriangleTests
 {
-    static Cell[] Cells() { return UnityEngine.Object.FindObjectsOfType<Cell>().Where(c => c.name.EndsWith("(Clone)")).ToArray(); }
-
     static string[] Sorted(IEnumerable<PointyTriPoint> points) { return points.Select(p => p.ToString()).Distinct().OrderBy(s => s).ToArray(); }
 
     static PointyTriPoint[] Shape(Func<PointyTriOp<bool>, PointyTriShapeInfo<bool>> build)
@@ -26,7 +24,7 @@ public class TriangleTests
     {
         Scene scene = Scene.Build("PointyTriTest");
         scene.Start();
-        Cell[] cells = Cells();
+        Cell[] cells = RectSceneTests.Cells();
         Assert.Equal(108, cells.Length);
         // The star's middle, the vertex (6, 1), sits at the screen's centre; (4, 4, 1) sits at
         // (-92, 240), pixel (420, 624). Rhombus (4, 4) has colour 0: sine 0 gives z 0.5.
@@ -36,11 +34,11 @@ public class TriangleTests
         Assert.Equal(expected.ToString(), cell.Color.ToString());
         Assert.Equal(expected.ToString(), cells.Single(c => c.Text == "(4, 4, 0)").Color.ToString());
         scene.Click(420, 624);
-        Assert.Equal(new[] { "(4, 4, 1)" }, Cells().Where(c => c.HighlightOn).Select(c => c.Text));
+        Assert.Equal(new[] { "(4, 4, 1)" }, RectSceneTests.Cells().Where(c => c.HighlightOn).Select(c => c.Text));
         // Frame and highlight frame are both I, the text's last digit.
         Assert.All(cells, c => Assert.Equal(c.Text[c.Text.Length - 2] - '0', c.Frame));
         scene.Click(20, 20);
-        Assert.Single(Cells(), c => c.HighlightOn);
+        Assert.Single(RectSceneTests.Cells(), c => c.HighlightOn);
     }
 
     [Fact]
