@@ -54,9 +54,15 @@ public class Scene
 
     static Component AddComponent(GameObject gameObject, Type type)
     {
+        return (Component)Invoke(typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type), gameObject);
+    }
+
+    /// <summary>Calls the method, rethrowing what it throws as its own exception, stack trace kept.</summary>
+    static object Invoke(MethodInfo method, object target, params object[] args)
+    {
         try
         {
-            return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(gameObject, null);
+            return method.Invoke(target, args);
         }
         catch (TargetInvocationException e)
         {
@@ -173,15 +179,7 @@ public class Scene
     {
         MethodInfo method = Method(spec, out Component target);
         object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
-        try
-        {
-            return method.Invoke(target, values);
-        }
-        catch (TargetInvocationException e)
-        {
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            throw;
-        }
+        return Invoke(method, target, values);
     }
 
     static object Convert(string value, Type type)
