@@ -64,7 +64,6 @@ namespace UnityEngine
         public Material material
         {
             get { return own ?? (own = new Material(shared)); }
-            set { own = value; }
         }
 
         public Material sharedMaterial { get { return own ?? shared; } }
