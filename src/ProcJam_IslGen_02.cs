@@ -258,6 +258,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 						spawned.name = spawned.GetInstanceID().ToString();
 						cellChunkRDinf[currentChunk,cellBlockIDCount] = new cellChunkRD();
 						cellChunkRDinf[currentChunk,cellBlockIDCount].ID = spawned.GetInstanceID().ToString();
+						cellChunkRDinf[currentChunk,cellBlockIDCount].Height = zheight;
 			
 
 				

@@ -198,7 +198,7 @@ public class GeneratorTests
     [Fact]
     public void Edits9ColoursThePathByItsNeighboursOnThePath()
     {
-        Dictionary<(int x, int y), GameObject> blocks = Placed("RectWorld_Edits9").ToDictionary(b => Cell(b, 30));
+        Dictionary<(int x, int y), GameObject> blocks = Placed("RectWorld_Edits9", 2).ToDictionary(b => Cell(b, 30));
         // Raised cells off the path are blue; the path cells are the others.
         var path = blocks.Where(b => Colour(b.Value) != Color.blue.ToString()).ToDictionary(b => b.Key, b => b.Value.transform.position.y);
         Assert.Contains((0, 15), path.Keys);
@@ -218,6 +218,8 @@ public class GeneratorTests
             Assert.Equal(turn, block.transform.rotation.eulerAngles.y, 2);
             Assert.True(block.transform.position.y >= 10 && block.transform.position.y % 10 == 0);
         }
+        // Seed 2 gives path ends with no ladder up to them: red.
+        Assert.Contains(blocks.Values, b => Colour(b) == Color.red.ToString());
     }
 
     [Theory]

@@ -105,8 +105,10 @@ public class IslandTests
             Assert.Equal(yaw, block.rotation.eulerAngles.y, 3);
             // Range(1, 25) reaches block_00 to block_23 only.
             Assert.InRange(block.localScale.x, 1, 24);
+            Assert.Equal(7 * digit, island.getHeightCell(block.name));
         }
         Assert.Equal(k, blocks.Length);
+        Assert.Equal(0, island.getHeightCell("none"));
         Assert.True(blocks.Select(b => b.transform.localScale.x).Distinct().Count() > 1);
     }
 

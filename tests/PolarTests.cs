@@ -25,7 +25,8 @@ public class PolarTests
     /// <summary>
     /// Starts the scene and checks cell `label`: its mesh the sector between the radii and angles
     /// (degrees) in `segments`, its colour, its label's pivot at the sector's middle. Then clicks
-    /// that pivot, inside the inner radius and past the ring; returns what the first click lit.
+    /// that pivot, inside the inner radius and past the ring, then the pivot again, which turns off
+    /// what the first click lit; returns what that lit.
     /// </summary>
     static string[] CheckCellAndClick(string script, string label, float inner, float outer, float start, float end, int segments, int colour)
     {
@@ -47,6 +48,8 @@ public class PolarTests
         scene.Click(512 + 45, 384);
         scene.Click(512, 384 + 355);
         Assert.Equal(lit, Lit());
+        scene.Click(pivot.x + 512, pivot.y + 384);
+        Assert.Empty(Lit());
         return lit;
     }
 

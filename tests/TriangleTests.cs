@@ -39,6 +39,8 @@ public class TriangleTests
         Assert.All(cells, c => Assert.Equal(c.Text[c.Text.Length - 2] - '0', c.Frame));
         scene.Click(20, 20);
         Assert.Single(RectSceneTests.Cells(), c => c.HighlightOn);
+        scene.Click(420, 624);
+        Assert.DoesNotContain(RectSceneTests.Cells(), c => c.HighlightOn);
     }
 
     [Fact]
