@@ -58,7 +58,7 @@ public class RectWorld_Edits : GLMonoBehaviour
 		contextgrid = RectGrid<Block>.Rectangle(10, 10);
 		contextmap = new RectMap (new Vector2 (30, 30)).To3DXZ();
 
-		Block cell = (Block)Instantiate(blockPrefab);
+		Block cell = null;
 		foreach (var p in grid) 
 		{
 			// Counts the grid cells, which is 900, to size the info array.
@@ -80,8 +80,7 @@ public class RectWorld_Edits : GLMonoBehaviour
 				cellinfo [readG].SetTerrainValue (3);
 
 				int temp =UnityEngine.Random.Range (0, 8);
-				// The upper bound is exclusive for ints, so tempS is only ever 5 or 6.
-				int tempS = UnityEngine.Random.Range(5, 7);
+				int tempS = UnityEngine.Random.Range(5, 8);
 
 
 				// temp runs from 0 to 7, and 6 of those 8 values place a block, so about 75% of

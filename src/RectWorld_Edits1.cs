@@ -55,7 +55,7 @@ public class RectWorld_Edits1 : GLMonoBehaviour
 		map = new RectMap(new Vector2(10, 10)).To3DXZ();
 
 		
-		Block cell = (Block)Instantiate(blockPrefab);
+		Block cell = null;
 		foreach (var p in grid) 
 		{
 			// Counts the 900 grid cells to size the info array.
@@ -75,8 +75,7 @@ public class RectWorld_Edits1 : GLMonoBehaviour
 				cellinfo[readG].TerrainType = 1 ;
 				
 				int temp =UnityEngine.Random.Range (0, 8);
-				// The upper bound is exclusive, so only 5 or 6 come out.
-				int tempS = UnityEngine.Random.Range(5, 7);
+				int tempS = UnityEngine.Random.Range(5, 8);
 				
 				
 				// 6 of 8 values place a block, so about 75% of cells.

@@ -94,7 +94,7 @@ public class RectWorld_Edits2 : GLMonoBehaviour
 		contextmap = new RectMap(new Vector2 (gridWidthInSquares, gridHeightInSquares)).To3DXZ();
 		
 		//Block Prefab
-		Block blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+		Block blockie = null;
 
 		//Grid size equals number of grids in total
 		int sizeofGrid = gridWidthInSquares * gridHeightInSquares; //grid size
@@ -112,8 +112,7 @@ public class RectWorld_Edits2 : GLMonoBehaviour
 
 			//Get random numbers regarding the type of the shape to be made, and where it should be placed.
 			int SelfSpawn = Random.Range(0,8); //The choice to spawn.
-			// Range(5,7) gives only 5 or 6, so the blockPrefab3 branch never runs.
-			int SelfSpawnBlock = Random.Range(5,7); //Block Spawner
+			int SelfSpawnBlock = Random.Range(5,8); //Block Spawner
 
 			if(SelfSpawn <= 5) //75% Chance of Spawning!
 			{

@@ -91,7 +91,7 @@ public class RectWorld_Edits3 : GLMonoBehaviour
 		map = new RectMap(new Vector2 (GapBetweenGridPoints, GapBetweenGridPoints)).To3DXZ();
 		
 		//Block Prefab
-		Block blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+		Block blockie = null;
 		
 		//Grid size equals number of grids in total
 		int sizeofGrid = gridWidthInSquares * gridHeightInSquares; //grid size

@@ -95,10 +95,10 @@ public class RectWorld_Edits4 : GLMonoBehaviour
 		map = new RectMap(new Vector2 (inset, inset)).To3DXZ();
 		
 		//Block Prefab
-		Block blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+		Block blockie = null;
 
-		// Instantiated but never positioned or used afterwards, as is blockie above.
-		Block blockbase = GLMonoBehaviour.Instantiate(blockPrefab2) as Block;
+		// Never used afterwards, as is blockie above.
+		Block blockbase = null;
 		
 		//Grid size equals number of grids in total
 		int sizeofGrid = gridWidthInSquares * gridHeightInSquares; //grid size

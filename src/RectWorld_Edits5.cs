@@ -55,11 +55,10 @@ public class RectWorld_Edits5 : GLMonoBehaviour {
 
 		int dimensions = 1;
 
-		// These three copies serve as templates for Instantiate below and stay in the scene
-		// themselves.
-		GameObject endObject = Instantiate(blockPrefab);
-		GameObject mainObject = Instantiate(blockPrefab2);
-		GameObject endObject2 = Instantiate(blockPrefab3);
+		// The three prefabs serve as templates for Instantiate below.
+		GameObject endObject = blockPrefab;
+		GameObject mainObject = blockPrefab2;
+		GameObject endObject2 = blockPrefab3;
 
 		grid = RectGrid<GameObject>.Rectangle(width, height);
 		map = new RectMap(new Vector2(gridOffset, gridOffset)).To3DXZ();
@@ -135,17 +134,18 @@ public class RectWorld_Edits5 : GLMonoBehaviour {
 			// touch it decides its type.
 			if (height2 >= 2) {
 
-				GameObject boxPlacable = Instantiate(mainObject);
+				GameObject boxPlacable = mainObject;
 
 				if (arraypos2 == 1) {
-					boxPlacable = Instantiate(endObject);
+					boxPlacable = endObject;
 				}
 				if (arraypos2 == 2) {
-					boxPlacable = Instantiate(mainObject);
+					boxPlacable = mainObject;
 				}
 				if (arraypos2 == 3) {
-					boxPlacable = Instantiate(endObject2);
+					boxPlacable = endObject2;
 				}
+				boxPlacable = Instantiate(boxPlacable);
 
 				boxPlacable.transform.parent = gridRoot.transform;
 				// Each placed block turns a further 90 degrees, so neighbouring blocks differ in

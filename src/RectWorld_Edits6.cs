@@ -59,9 +59,9 @@ public class RectWorld_Edits6 : GLMonoBehaviour {
 
 		int dimensions = 1;
 
-		GameObject endObject = Instantiate(blockPrefab);
-		GameObject mainObject = Instantiate(blockPrefab2);
-		GameObject endObject2 = Instantiate(blockPrefab3);
+		GameObject endObject = blockPrefab;
+		GameObject mainObject = blockPrefab2;
+		GameObject endObject2 = blockPrefab3;
 
 		grid = RectGrid<GameObject>.Rectangle(width, height);
 		map = new RectMap(new Vector2(gridOffset, gridOffset)).To3DXZ();
@@ -171,17 +171,18 @@ public class RectWorld_Edits6 : GLMonoBehaviour {
 
 			if (height2 >= 2) {
 
-				GameObject boxPlacable = Instantiate(mainObject);
+				GameObject boxPlacable = mainObject;
 
 				if (arraypos2 == 1) {
-					boxPlacable = Instantiate(endObject);
+					boxPlacable = endObject;
 				}
 				if (arraypos2 == 2) {
-					boxPlacable = Instantiate(mainObject);
+					boxPlacable = mainObject;
 				}
 				if (arraypos2 == 3) {
-					boxPlacable = Instantiate(endObject2);
+					boxPlacable = endObject2;
 				}
+				boxPlacable = Instantiate(boxPlacable);
 
 				boxPlacable.transform.parent = gridRoot.transform;
 				boxPlacable.transform.rotation = Quaternion.Euler(new Vector3(0.0f, angle, 0.0f));

@@ -77,10 +77,10 @@ public class RectWorld_Edits8 : GLMonoBehaviour {
 
 		int dimensions2 = 1;
 
-		GameObject blockPlacable = Instantiate(blockPrefab);
-		GameObject endObject = Instantiate(blockPrefab2);
-		GameObject endObject2 = Instantiate(blockPrefab3);
-		GameObject endObject3 = Instantiate(blockPrefab4);
+		GameObject blockPlacable = blockPrefab;
+		GameObject endObject = blockPrefab2;
+		GameObject endObject2 = blockPrefab3;
+		GameObject endObject3 = blockPrefab4;
 
 		grid = RectGrid<GameObject>.Rectangle(width, height);
 		map = new RectMap(new Vector2(gridOffset, gridOffset)).To3DXZ();
@@ -279,17 +279,18 @@ public class RectWorld_Edits8 : GLMonoBehaviour {
 			// pass.
 			if (height2 >= 2 && largecell == true) {
 
-				GameObject boxPlacable = Instantiate(endObject);
+				GameObject boxPlacable = endObject;
 
 				if (arraypos3 == 1) {
-					boxPlacable = Instantiate(blockPlacable);
+					boxPlacable = blockPlacable;
 				}
 				if (arraypos3 == 2) {
-					boxPlacable = Instantiate(endObject);
+					boxPlacable = endObject;
 				}
 				if (arraypos3 == 3) {
-					boxPlacable = Instantiate(endObject2);
+					boxPlacable = endObject2;
 				}
+				boxPlacable = Instantiate(boxPlacable);
 				
 				boxPlacable.transform.parent = gridRoot.transform;
 				boxPlacable.transform.rotation = Quaternion.Euler(new Vector3(0.0f, angle, 0.0f));

@@ -20,6 +20,8 @@ public class GeneratorTests
         scene.Start();
         Random.InitState(seed);
         Transform root = GameObject.Find("gridRoot").transform;
+        // Every block the script makes is placed: none is left beside gridRoot.
+        Assert.All(scene.Objects.Where(g => g.name.StartsWith("blockPrefab")), g => Assert.Equal(root, g.transform.parent));
         return Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == root).ToList();
     }
 
@@ -76,15 +78,15 @@ public class GeneratorTests
     static Func<int, int, bool> Square(int r) { return (dx, dy) => Math.Max(Math.Abs(dx), Math.Abs(dy)) <= r; }
 
     /// <summary>
-    /// A pass over the 30 × 30 cells: a draw of 0..5 (of 0..7) places blockPrefab or blockPrefab2
-    /// as a second draw gives 5 or 6, lifted as given.
+    /// A pass over the 30 × 30 cells: a draw of 0..5 (of 0..7) places blockPrefab, blockPrefab2 or
+    /// blockPrefab3 as a second draw gives 5, 6 or 7, lifted as given.
     /// </summary>
     static List<string> Spawned(Func<int> lift)
     {
         var expected = new List<string>();
         foreach (RectPoint p in RectGrid<Block>.Rectangle(30, 30))
         {
-            int place = Random.Range(0, 8), kind = Random.Range(5, 7);
+            int place = Random.Range(0, 8), kind = Random.Range(5, 8);
             if (place <= 5) expected.Add(Line(Prefab(kind - 4) + "(Clone)", p, 10, lift()));
         }
         return expected;
@@ -141,7 +143,7 @@ public class GeneratorTests
     {
         List<GameObject> blocks = Placed("RectWorld_Edits5");
         var clusters = Enumerable.Range(0, 100).Select(_ => (Random.Range(4, 36), Random.Range(4, 16), Random.Range(1, 4))).ToList();
-        AssertLevel(Stamped(40, 20, clusters, Square(1), Square(1), t => Prefab(t) + "(Clone)(Clone)"), blocks);
+        AssertLevel(Stamped(40, 20, clusters, Square(1), Square(1), t => Prefab(t) + "(Clone)"), blocks);
     }
 
     [Fact]
@@ -158,7 +160,7 @@ public class GeneratorTests
             }
         }
         // Raised cells outside every square keep type 0 and get blockPrefab2, as type 2 does.
-        AssertLevel(Stamped(100, 70, clusters, Diamond(2), Square(1), t => Prefab(t == 0 ? 2 : t) + "(Clone)(Clone)"), blocks);
+        AssertLevel(Stamped(100, 70, clusters, Diamond(2), Square(1), t => Prefab(t == 0 ? 2 : t) + "(Clone)"), blocks);
     }
 
     [Fact]
@@ -179,7 +181,7 @@ public class GeneratorTests
     public void Edits8PutsAGroundBlockOnEveryCellUnderItsTerrainBlock()
     {
         List<GameObject> blocks = Placed("RectWorld_Edits8");
-        const string ground = "blockPrefab4(Clone)(Clone)";
+        const string ground = "blockPrefab4(Clone)";
         var cells = blocks.Where(b => b.name == ground).Select(b => Cell(b, 10)).ToList();
         Assert.Equal(7000, cells.Distinct().Count(c => c.x >= 0 && c.x < 100 && c.y >= 0 && c.y < 70));
         Assert.All(blocks, b => Assert.Equal(0, b.transform.position.y % 3));
@@ -187,7 +189,7 @@ public class GeneratorTests
         Assert.NotEmpty(terrain);
         foreach (int i in terrain)
         {
-            Assert.Contains(blocks[i].name, new[] { "blockPrefab(Clone)(Clone)", "blockPrefab2(Clone)(Clone)", "blockPrefab3(Clone)(Clone)" });
+            Assert.Contains(blocks[i].name, new[] { "blockPrefab(Clone)", "blockPrefab2(Clone)", "blockPrefab3(Clone)" });
             // Placed just before its cell's ground block, at the same height, 2 levels or more.
             Assert.Equal(blocks[i + 1].transform.position.ToString(), blocks[i].transform.position.ToString());
             Assert.True(blocks[i].transform.position.y >= 6);
