@@ -28,8 +28,8 @@ public class RectTestCopy : GLMonoBehaviour {
             var gridPos = map[worldPos];
 
             // Only points inside the checkerboard shape are toggled.
-            if (grid.Contains(gridPos)) {
-                grid[gridPos].HighlightOn = !grid[gridPos].HighlightOn;
+            if (largegrid.Contains(gridPos)) {
+                largegrid[gridPos].HighlightOn = !largegrid[gridPos].HighlightOn;
             }
         }
     }
@@ -82,7 +82,7 @@ public class RectTestCopy : GLMonoBehaviour {
                 .AlignMiddleCenter(grid)
                 .To3DXY();
 
-            foreach (var p in grid) {
+            foreach (var p in largegrid) {
                 //Instantiate a cell
                 var cell = (Cell)Instantiate(cellPrefab);
 
@@ -100,7 +100,7 @@ public class RectTestCopy : GLMonoBehaviour {
                 cell.SetText("(" + p.X + ", " + p.Y + ")");
 
                 //Add the cell
-                grid[p] = cell;
+                largegrid[p] = cell;
             }
         }
 }
