@@ -30,6 +30,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 	public double stepsize = 0.6; 
 	public int radius = 40;
 	public int stepcount = 1;
+	public string islandFile = @"C:\Users\User\Desktop\islandGen\IslandBorn.txt";
 
 	/// <summary>
 	/// Row is the chunk number and column is the block counter, which starts at 1. One build fills
@@ -106,9 +107,9 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 		{
 			for (xMin = 0;xMin < 100; xMin++)
 			{
-				if (cellChunkRDinf[yMin,xMin] != null)
+				if (cellChunkRDinf[xCell,yCell] != null)
 				{
-				return cellChunkRDinf[yMin,xMin].timeRaised;
+				return cellChunkRDinf[xCell,yCell].timeRaised;
 				}
 				
 			}
@@ -134,7 +135,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 		{
 			for (xMin = 0;xMin < 100; xMin++)
 			{
-				if (cellChunkRDinf[yMin,xMin] != null)
+				if (cellChunkRDinf[xCell,yCell] != null)
 				{
 				return cellChunkRDinf[xCell,yCell].ID;
 				}
@@ -183,7 +184,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 		cellInfo[,] readingDMap = new cellInfo[xvar, yvar];
 		// The file needs at least 32 characters, each a single digit. Substring throws past the
 		// end, and int.Parse throws on a non-digit.
-		String readRecord = System.IO.File.ReadAllText(@"C:\Users\User\Desktop\islandGen\IslandBorn.txt");
+		String readRecord = System.IO.File.ReadAllText(islandFile);
 
 		cellBlockIDCount = 1;
 

@@ -135,9 +135,9 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		{
 			for (xMin = 0;xMin <= 100; xMin++)
 			{
-				if (cellChunkRDinf[yMin,xMin] != null)
+				if (cellChunkRDinf[xCell,yCell] != null)
 				{
-					return cellChunkRDinf[yMin,xMin].timeRaised;
+					return cellChunkRDinf[xCell,yCell].timeRaised;
 				}
 				
 			}
@@ -161,7 +161,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		{
 			for (xMin = 0;xMin <= 100; xMin++)
 			{
-				if (cellChunkRDinf[yMin,xMin] != null)
+				if (cellChunkRDinf[xCell,yCell] != null)
 				{
 					return cellChunkRDinf[xCell,yCell].ID;
 				}

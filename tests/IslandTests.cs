@@ -5,20 +5,20 @@ using Xunit;
 
 public class IslandTests
 {
-    // The path ProcJam_IslGen_01 reads: on Linux a file of that literal name in the working directory.
-    const string IslandFile = @"C:\Users\User\Desktop\islandGen\IslandBorn.txt";
     static readonly string Digits = string.Concat(Enumerable.Repeat("2013", 8));
 
     static Scene Island01(string digits)
     {
-        File.WriteAllText(IslandFile, digits);
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, digits);
         try
         {
             Scene scene = Scene.Build("ProcJam_IslGen_01");
+            scene.Set("islandFile", path);
             scene.Start();
             return scene;
         }
-        finally { File.Delete(IslandFile); }
+        finally { File.Delete(path); }
     }
 
     // The placed blocks: the builders name each after its instance ID.
@@ -61,6 +61,9 @@ public class IslandTests
         // Record [1, 3] is the 3 of the first row.
         string third = Placed()[2].name;
         Assert.Equal(third, scene.Call("getNameCell", "1", "3"));
+        Assert.Equal("", scene.Call("getNameCell", "1", "30"));
+        ((ProcJam_IslGen_01)scene.Script).cellChunkRDinf[1, 3].timeRaised = 5;
+        Assert.Equal(5, scene.Call("getTimeCell", "1", "3"));
         Assert.Equal(90, scene.Call("getHeightCell", third));
         Assert.Equal(0, scene.Call("getHeightCell", "none"));
         scene.Call("raiseBlock", third, "90");
@@ -136,6 +139,9 @@ public class IslandTests
             Assert.Equal(blocks[k].name, island.cellChunkRDinf[island.currentChunk, k + 1].ID);
         }
         Assert.Equal(blocks[0].name, island.getNameCell(1, 1));
+        Assert.Equal("", island.getNameCell(1, blocks.Length + 1));
+        island.cellChunkRDinf[1, 2].timeRaised = 5;
+        Assert.Equal(5, island.getTimeCell(1, 2));
         scene.Call("raiseGeneratedBlocks");
     }
 }
