@@ -34,7 +34,7 @@ public class PointyTriTest : GLMonoBehaviour {
     /// shifted by 0.5, and it runs ten full cycles as n goes from 0 to m.
     /// </summary>
     private static Color GetColor(int n, int m) {
-        var percent = (float)n / (float)m;
+        var percent = (float)n / m;
         var z = Mathf.Sin(percent * 2f * Mathf.PI * 10) / 2 + 0.5f;
         var color1 = ExampleUtils.Blend(percent, ExampleUtils.colors[2], ExampleUtils.colors[3]);
         // Raising z to 1.73 pulls mid values down: z = 0.5 gives about 0.30, so the colors[0]
@@ -57,7 +57,7 @@ public class PointyTriTest : GLMonoBehaviour {
 
         foreach (var p in grid) {
             //Instantiate a cell
-            var cell = (SplicedCell)Instantiate(cellPrefab);
+            var cell = Instantiate(cellPrefab);
 
             //Get its position
             Vector2 position = map[p];

@@ -209,7 +209,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 									if (readingDMap [p.X, p.Y].heightCell >= 1) {
 											int zheight = readingDMap [p.X, p.Y].heightCell * 30;
 											GameObject prefab = cubeTest;
-											prefab = Instantiate (prefab) as GameObject;
+											prefab = Instantiate (prefab);
 											// The cube is named after its instance ID, and the
 											// same string is stored as the record's ID.
 											// GameObject.Find in raiseBlock relies on this name.

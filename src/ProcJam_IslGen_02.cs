@@ -249,7 +249,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 				     	// drawn here. That means block_00 through block_23.
 				     	GameObject spawned = ThisThingIsDumb (UnityEngine.Random.Range (1, 25));
 
-						spawned = Instantiate (spawned, new Vector3((xG), (zheight), 0), Quaternion.identity) as GameObject;
+						spawned = Instantiate (spawned, new Vector3((xG), (zheight), 0), Quaternion.identity);
 	
 						// The block is placed at its world position first and then turned around
 						// the world origin. This sweeps each row along a circle instead of

@@ -44,7 +44,7 @@ public class RectTest : GLMonoBehaviour {
 
             foreach (var p in grid) {
                 //Instantiate a cell
-                var cell = (Cell)Instantiate(cellPrefab);
+                var cell = Instantiate(cellPrefab);
 
                 //Get its position
                 var position = map[p];

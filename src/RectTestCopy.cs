@@ -49,7 +49,7 @@ public class RectTestCopy : GLMonoBehaviour {
 
             foreach (var p in grid) {
                 //Instantiate a cell
-                var cell = (Cell)Instantiate(cellPrefab);
+                var cell = Instantiate(cellPrefab);
 
                 //Get its position
                 var position = map[p];
@@ -84,7 +84,7 @@ public class RectTestCopy : GLMonoBehaviour {
 
             foreach (var p in largegrid) {
                 //Instantiate a cell
-                var cell = (Cell)Instantiate(cellPrefab);
+                var cell = Instantiate(cellPrefab);
 
                 //Get its position
                 var position = map[p];

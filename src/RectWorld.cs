@@ -32,7 +32,7 @@ public class RectWorld : GLMonoBehaviour
 		//The cubes inside each linked cell
 		foreach (var p in grid)
 		{
-			Block cell = (Block)Instantiate(blockPrefab);
+			Block cell = Instantiate(blockPrefab);
 			
 			//grid's rotation values
 			cell.transform.rotation = Quaternion.Euler(new Vector3(90, 90, 90));

@@ -83,16 +83,16 @@ public class RectWorld_Edits1 : GLMonoBehaviour
 					
 					if (tempS == 5)
 					{
-						cell = (Block)Instantiate (blockPrefab); 
+						cell = Instantiate (blockPrefab); 
 					}
 					if (tempS == 6)
 					{
-						cell = (Block)Instantiate (blockPrefab2); 
+						cell = Instantiate (blockPrefab2); 
 						
 					}
 					if (tempS == 7)
 					{
-						cell = (Block)Instantiate (blockPrefab3); 
+						cell = Instantiate (blockPrefab3); 
 						
 					}
 					

@@ -687,33 +687,33 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 				if(currentType == 2)
 				{
 					block = prefab;
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else if(currentType == 4)
 				{
 					block = prefab3;
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else if(currentType == 5)
 				{
 					block = prefab5;
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else if(currentType == 9)
 				{
 					block = prefab9;
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else if(currentType == 8)
 				{
 					// Type 8 and type 7 both use prefab7.
 					block = prefab7;			
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else if(currentType == 7)
 				{
 					block = prefab7;			
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 				}
 				else
 				{
@@ -751,7 +751,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 					}
 
 					block = prefab9;
-					block = (GameObject)Instantiate(block);
+					block = Instantiate(block);
 
 					block.renderer.material.color = Color.red;
 				}

@@ -659,7 +659,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 if (mapTerrain == 2)
                 {
                     tempPrefab = blockPrefab;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     Debug.Log(cellInformationPair[r.X, r.Y].terrainheight);
                     // Colour shows height: 1 red, 2 green, 3 blue, and 4 or more white.
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
@@ -681,7 +681,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 else if (mapTerrain == 4)
                 {
                     tempPrefab = pathSlopePrefab2;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
                     {
                         case 1:
@@ -701,7 +701,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 else if (mapTerrain == 5)
                 {
                     tempPrefab = pathSlopePrefab4;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
                     {
                         case 1:
@@ -721,7 +721,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 else if (mapTerrain == 9)
                 {
                     tempPrefab = pathStoneTile2Stone;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
                     {
                         case 1:
@@ -741,7 +741,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 else if (mapTerrain == 8)
                 {
                     tempPrefab = pathStoneTile;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
                     {
                         case 1:
@@ -761,7 +761,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 else if (mapTerrain == 7)
                 {
                     tempPrefab = pathStoneTile;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     switch (cellInformationPair[r.X, r.Y].terrainheight)
                     {
                         case 1:
@@ -782,7 +782,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 {
                     Debug.Log(cellInformationPair[r.X, r.Y].terraintype);
                     tempPrefab = pathStoneTile;
-                    tempPrefab = (GameObject)Instantiate(tempPrefab);
+                    tempPrefab = Instantiate(tempPrefab);
                     tempPrefab.renderer.material.color = Color.red;
 
                 }

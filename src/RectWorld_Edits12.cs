@@ -538,38 +538,38 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 				
 				if (type == 2) {
 					held = road;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 					Debug.Log(CellInfo[point.X, point.Y].terrainheight);
 
 				} else if (type == 4) {
 					held = smallramp;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 				}
 				else if (type == 5) {
 					held = ramp;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 				}
 				else if (type == 9) {
 					held = footprintBlock;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 				}
 				else if(type == 8)
 				{
 					held = stairs;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 
 				}
 				else if(type == 7)
 				{
 					held = stairs;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 
 				}
 				else
 				{
 					Debug.Log(CellInfo[point.X, point.Y].terraintype);
 					held = stairs;
-					held = (GameObject)Instantiate(held);
+					held = Instantiate(held);
 					held.renderer.material.color = Color.red;
 
 				}

@@ -810,39 +810,39 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					// Types pick prefabs 1, 3, 5, 7 or 9; types 7 and 8 share prefab 7. Prefabs 2,
 					// 4, 6 and 8 are never used.
 					blockie = tempgameobjectblockprefab;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 					Debug.Log (CellInfoArray[p.X, p.Y].terrainheight);
 				}
 				else if(terrainType == 4) //Outer Spike - Run Forest Blue
 				{
 					blockie = tempgameobjectblockprefab3;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 				}
 				else if(terrainType == 5) //Edges.
 				{
 					blockie = tempgameobjectblockprefab5;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 				}
 				else if(terrainType == 9) //Bases.
 				{
 					blockie = tempgameobjectblockprefab9;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 				}
 				else if(terrainType == 8) //Inner Spikes.
 				{
 					blockie = tempgameobjectblockprefab7;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 				}
 				else if(terrainType == 7) //Inner Spikes.
 				{
 					blockie = tempgameobjectblockprefab7;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 				}
 				else
 				{
 					Debug.Log (CellInfoArray[p.X, p.Y].terraintype);
 					blockie = tempgameobjectblockprefab7;
-					blockie = GLMonoBehaviour.Instantiate(blockie) as GameObject;
+					blockie = GLMonoBehaviour.Instantiate(blockie);
 					// Any type without its own branch is tinted red so it stands out in the scene.
 					blockie.renderer.material.color = Color.red;
 				}

@@ -118,15 +118,15 @@ public class RectWorld_Edits2 : GLMonoBehaviour
 			{
 				if(SelfSpawnBlock == 5)
 				{
-					blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+					blockie = GLMonoBehaviour.Instantiate(blockPrefab);
 				}
 				if(SelfSpawnBlock == 6)
 				{
-					blockie = GLMonoBehaviour.Instantiate(blockPrefab2) as Block;
+					blockie = GLMonoBehaviour.Instantiate(blockPrefab2);
 				}
 				if(SelfSpawnBlock == 7)
 				{
-					blockie = GLMonoBehaviour.Instantiate(blockPrefab3) as Block;
+					blockie = GLMonoBehaviour.Instantiate(blockPrefab3);
 				}
 				blockie.transform.parent = gridRoot.transform;
 				blockie.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
@@ -150,7 +150,7 @@ public class RectWorld_Edits2 : GLMonoBehaviour
 		foreach (RectPoint p in contextgrid)
 		{
 
-			blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+			blockie = GLMonoBehaviour.Instantiate(blockPrefab);
 			blockie.transform.parent = gridRoot.transform;
 			blockie.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
 			blockie.transform.localPosition = contextmap[p];

@@ -144,7 +144,7 @@ public class RectWorld_Edits3 : GLMonoBehaviour
 			if(terrainLevel >= 2)
 			{
 				//Main Block Card that is an entity
-				blockie = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+				blockie = GLMonoBehaviour.Instantiate(blockPrefab);
 				blockie.transform.parent = gridRoot.transform;
 				blockie.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
 				blockie.transform.localPosition = map[p];

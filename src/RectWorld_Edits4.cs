@@ -158,7 +158,7 @@ public class RectWorld_Edits4 : GLMonoBehaviour
 			if(terrainLevel >= 2)
 			{
 				//Main Block Card that is an entity
-				Block bike = GLMonoBehaviour.Instantiate(blockPrefab) as Block;
+				Block bike = GLMonoBehaviour.Instantiate(blockPrefab);
 				bike.transform.parent = gridRoot.transform;
 				bike.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
 				bike.transform.localPosition = map[p];

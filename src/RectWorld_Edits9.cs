@@ -408,11 +408,11 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 						if(!info[rp.X,rp.Y].needsLadder)
 						{
 							generatedBlock = bp;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.red;
 						}else{
 							generatedBlock = bp3;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.cyan;
 						}
 					}
@@ -421,11 +421,11 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 						if(!info[rp.X,rp.Y].needsLadder)
 						{
 							generatedBlock = bp2;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.green;
 						}else{
 							generatedBlock = bp3;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.cyan;
 						}
 					}
@@ -434,28 +434,28 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 						if(!info[rp.X,rp.Y].needsLadder)
 						{
 							generatedBlock = bp;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.yellow;
 						}else{
 							generatedBlock = bp4;
-							generatedBlock = (GameObject)Instantiate(generatedBlock);
+							generatedBlock = Instantiate(generatedBlock);
 							generatedBlock.renderer.material.color = Color.cyan;
 						}
 					}
 					else if(heytype == 3)
 					{
-						generatedBlock = (GameObject)Instantiate(generatedBlock);
+						generatedBlock = Instantiate(generatedBlock);
 						generatedBlock.renderer.material.color = Color.black;
 					}
 					else if(heytype == 4)
 					{
-						generatedBlock = (GameObject)Instantiate(generatedBlock);
+						generatedBlock = Instantiate(generatedBlock);
 						generatedBlock.renderer.material.color = Color.black;
 					}
 					else
 					{
 						//BLUE DEFAULT
-						generatedBlock = (GameObject)Instantiate(generatedBlock);
+						generatedBlock = Instantiate(generatedBlock);
 						generatedBlock.renderer.material.color = Color.blue;
 					}
 					
