@@ -58,7 +58,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
         /// <summary>
         /// Y rotation in degrees (0, 90, 180 or 270), applied when the block is placed.
         /// </summary>
-        public int Rortyatoin = 0;
+        public int rotation = 0;
 
         public int terrainheight = 0;
     }
@@ -294,7 +294,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 			mapsize = 0;
             {
                 // Shape pass. It must run after all heights are final, because it reads every
-                // neighbour's height. It writes only terraintype and Rortyatoin, never height.
+                // neighbour's height. It writes only terraintype and rotation, never height.
                 foreach (RectPoint o in grid)
                 {
                     int aaa = o.X;
@@ -378,23 +378,23 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("N"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("NE"):
-                                    // Type 9 cases do not set Rortyatoin, so the cell keeps its
+                                    // Type 9 cases do not set rotation, so the cell keeps its
                                     // default of 0.
                                     CPGrid[aaa, bbb].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 2; // it's a corner
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -418,12 +418,12 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("W"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                    CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("S"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                    CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WS"):
@@ -432,7 +432,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 2; // it's a corner
-                                    CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                    CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -456,12 +456,12 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("W"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("N"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                    CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WN"):
@@ -470,7 +470,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 2; // it's a corner
-                                    CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                    CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -494,12 +494,12 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("S"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                    CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("SE"):
@@ -508,7 +508,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 2; // it's a corner
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -534,12 +534,12 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("W"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                    CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WE"):
@@ -548,7 +548,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 5; // it's Straight
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -572,12 +572,12 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             {
                                 case ("S"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("N"):
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
-                                    CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                    CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("SN"):
@@ -586,7 +586,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                     break;
                                 default:
                                     CPGrid[aaa, bbb].terraintype = 5; // it's Straight
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                             }
@@ -603,13 +603,13 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                 else
                                 {
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                    CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                    CPGrid[o.X, o.Y].rotation = 0;
                                 }
                             }
                             else
                             {
                                 CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                CPGrid[o.X, o.Y].Rortyatoin = 0;
+                                CPGrid[o.X, o.Y].rotation = 0;
                             }
                             break;
                         case ("WSN"):
@@ -622,13 +622,13 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                 else
                                 {
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                    CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                    CPGrid[o.X, o.Y].rotation = 90;
                                 }
                             }
                             else
                             {
                                 CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                CPGrid[o.X, o.Y].Rortyatoin = 90;
+                                CPGrid[o.X, o.Y].rotation = 90;
                             }
                             break;
                         case ("WEN"):
@@ -641,13 +641,13 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                 else
                                 {
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                    CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                    CPGrid[o.X, o.Y].rotation = 180;
                                 }
                             }
                             else
                             {
                                 CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                CPGrid[o.X, o.Y].Rortyatoin = 180;
+                                CPGrid[o.X, o.Y].rotation = 180;
                             }
                             break;
                         case ("SEN"):
@@ -660,13 +660,13 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                                 else
                                 {
                                     CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                    CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                    CPGrid[o.X, o.Y].rotation = 270;
                                 }
                             }
                             else
                             {
                                 CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
-                                CPGrid[o.X, o.Y].Rortyatoin = 270;
+                                CPGrid[o.X, o.Y].rotation = 270;
                             }
                             break;
                     }
@@ -756,7 +756,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 					block.renderer.material.color = Color.red;
 				}
 				
-				rotation = CPGrid[p.X,p.Y].Rortyatoin;
+				rotation = CPGrid[p.X,p.Y].rotation;
 				
 				// Parenting comes before localPosition, so map[p] is taken relative to gridRoot.
 				block.transform.parent = gridRoot.transform;

@@ -37,7 +37,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
     private void BuildGrid()
     {
         int hashCodeIndex = 0;
-        float Rortyatoin = 90;
+        float rotation = 90;
         const int GRID_WIDTH = 50;			//Grid Width
         const int GRID_HEIGHT = 30;			//Grid Height
         const int offSetEdges = 7;			//Specifies the offset from the egdes
@@ -342,12 +342,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "N":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                             facing = string.Empty;
                             break;
                         case "E":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                             facing = string.Empty;
                             break;
                         case "NE":
@@ -356,7 +356,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 2;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                             facing = string.Empty;
                             break;
                     }
@@ -383,12 +383,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "W":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                            cellInformationPair[r.X, r.Y].rotation = 180;
                             facing = string.Empty;
                             break;
                         case "S":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                            cellInformationPair[r.X, r.Y].rotation = 270;
                             facing = string.Empty;
                             break;
                         case "WS":
@@ -397,7 +397,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 2;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                            cellInformationPair[r.X, r.Y].rotation = 180;
                             facing = string.Empty;
                             break;
                     }
@@ -423,12 +423,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "W":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                             facing = string.Empty;
                             break;
                         case "N":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                            cellInformationPair[r.X, r.Y].rotation = 270;
                             facing = string.Empty;
                             break;
                         case "WN":
@@ -437,7 +437,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 2;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                            cellInformationPair[r.X, r.Y].rotation = 270;
                             facing = string.Empty;
                             break;
                     }
@@ -463,12 +463,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "S":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                             facing = string.Empty;
                             break;
                         case "E":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                            cellInformationPair[r.X, r.Y].rotation = 180;
                             facing = string.Empty;
                             break;
                         case "SE":
@@ -477,7 +477,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 2;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                             facing = string.Empty;
                             break;
                     }
@@ -506,12 +506,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "W":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                             facing = string.Empty;
                             break;
                         case "E":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                            cellInformationPair[r.X, r.Y].rotation = 270;
                             facing = string.Empty;
                             break;
                         case "WE":
@@ -520,7 +520,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 5;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                             facing = string.Empty;
                             break;
                     }
@@ -546,12 +546,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     {
                         case "S":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                             facing = string.Empty;
                             break;
                         case "N":
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                            cellInformationPair[r.X, r.Y].rotation = 180;
                             facing = string.Empty;
                             break;
                         case "SN":
@@ -560,7 +560,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                             break;
                         default:
                             cellInformationPair[rootX, rootY].terraintype = 5;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                             facing = string.Empty;
                             break;
                     }
@@ -577,12 +577,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         }
                         else {
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                            cellInformationPair[r.X, r.Y].rotation = 0;
                         }
                     }
                     else {
                         cellInformationPair[rootX, rootY].terraintype = 4;
-                        cellInformationPair[r.X, r.Y].Rortyatoin = 0;
+                        cellInformationPair[r.X, r.Y].rotation = 0;
                     }
                     break;
                 case "WSN":
@@ -594,12 +594,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         }
                         else {
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                            cellInformationPair[r.X, r.Y].rotation = 90;
                         }
                     }
                     else {
                         cellInformationPair[rootX, rootY].terraintype = 4;
-                        cellInformationPair[r.X, r.Y].Rortyatoin = 90;
+                        cellInformationPair[r.X, r.Y].rotation = 90;
                     }
                     break;
                 case "WEN":
@@ -611,13 +611,13 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         }
                         else {
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                            cellInformationPair[r.X, r.Y].rotation = 180;
                         }
                     }
                     else
                     {
                         cellInformationPair[rootX, rootY].terraintype = 4;
-                        cellInformationPair[r.X, r.Y].Rortyatoin = 180;
+                        cellInformationPair[r.X, r.Y].rotation = 180;
                     }
                     break;
                 case "SEN":
@@ -629,12 +629,12 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         }
                         else {
                             cellInformationPair[rootX, rootY].terraintype = 4;
-                            cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                            cellInformationPair[r.X, r.Y].rotation = 270;
                         }
                     }
                     else {
                         cellInformationPair[rootX, rootY].terraintype = 4;
-                        cellInformationPair[r.X, r.Y].Rortyatoin = 270;
+                        cellInformationPair[r.X, r.Y].rotation = 270;
                     }
                     break;
             }
@@ -789,14 +789,14 @@ public class RectWorld_Edits11 : GLMonoBehaviour
 
                 // Cells that no case gave a rotation keep the default 0. This value is copied into
                 // the outer float before it is used in Euler.
-                Rortyatoin = cellInformationPair[r.X, r.Y].Rortyatoin;
+                rotation = cellInformationPair[r.X, r.Y].rotation;
 
 
                 tempPrefab.transform.parent = gridRoot.transform;
                 // map places the cell at moveModifier (30) world units per grid step on the XZ
                 // plane, local to gridRoot.
                 tempPrefab.transform.localPosition = map[r];
-                tempPrefab.transform.rotation = UnityEngine.Quaternion.Euler(new Vector3(0, Rortyatoin, 0));
+                tempPrefab.transform.rotation = UnityEngine.Quaternion.Euler(new Vector3(0, rotation, 0));
                 // The lift is mapHeight*10 units. For example, height 3 lifts the tile by 30.
                 // Translate uses the tile's own axes, which is applied after the Y-only rotation,
                 // so the lift stays vertical.
@@ -827,7 +827,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         /// Rotation around Y in degrees, always 0, 90, 180 or 270. It is only set in the slope and
         /// corner branches.
         /// </summary>
-        public int Rortyatoin;
+        public int rotation;
         /// <summary>
         /// The number of hill squares that cover the cell. It starts at 0 and only grows.
         /// </summary>

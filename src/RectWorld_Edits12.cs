@@ -27,7 +27,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 
 	void BuildGrid() {
 		var ncounter = 0;
-		float rortyatoin = 90;
+		float rotation = 90;
 
 		var numberOfColumns = 50;
 		var numberOfRows = 30;
@@ -289,12 +289,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 				switch (stringMode2) {
 						case "N":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 90;
+							CellInfo[point.X, point.Y].rotation = 90;
 							stringMode2 = string.Empty;
 							break;
 						case "E":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 0;
+							CellInfo[point.X, point.Y].rotation = 0;
 							stringMode2 = string.Empty;
 							break;
 						case "NE":
@@ -303,7 +303,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 2;
-							CellInfo[point.X, point.Y].Rortyatoin = 0;
+							CellInfo[point.X, point.Y].rotation = 0;
 							stringMode2 = string.Empty;
 							break;
 							
@@ -322,12 +322,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					switch (stringMode2) {
 						case "W":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 180;
+							CellInfo[point.X, point.Y].rotation = 180;
 							stringMode2 = string.Empty;
 							break;
 						case "S":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 270;
+							CellInfo[point.X, point.Y].rotation = 270;
 							stringMode2 = string.Empty;
 							break;
 						case "WS":
@@ -336,7 +336,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 2;
-							CellInfo[point.X, point.Y].Rortyatoin = 180;
+							CellInfo[point.X, point.Y].rotation = 180;
 							stringMode2 = string.Empty;
 							break;
 						
@@ -352,12 +352,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					switch (stringMode2) {
 						case "W":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 0;
+							CellInfo[point.X, point.Y].rotation = 0;
 							stringMode2 = string.Empty;
 							break;
 						case "N":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 270;
+							CellInfo[point.X, point.Y].rotation = 270;
 							stringMode2 = string.Empty;
 							break;
 						case "WN":
@@ -366,7 +366,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 2;
-							CellInfo[point.X, point.Y].Rortyatoin = 270;
+							CellInfo[point.X, point.Y].rotation = 270;
 							stringMode2 = string.Empty;
 							break;
 						
@@ -382,12 +382,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					switch (stringMode2) {
 						case "S":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 90;
+							CellInfo[point.X, point.Y].rotation = 90;
 							stringMode2 = string.Empty;
 							break;
 						case "E":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 180;
+							CellInfo[point.X, point.Y].rotation = 180;
 							stringMode2 = string.Empty;
 							break;
 						case "SE":
@@ -396,7 +396,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 2;
-							CellInfo[point.X, point.Y].Rortyatoin = 90;
+							CellInfo[point.X, point.Y].rotation = 90;
 							stringMode2 = string.Empty;
 							break;
 						
@@ -416,12 +416,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					switch (stringMode2) {
 						case "W":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 90;
+							CellInfo[point.X, point.Y].rotation = 90;
 							stringMode2 = string.Empty;
 							break;
 						case "E":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 270;
+							CellInfo[point.X, point.Y].rotation = 270;
 							stringMode2 = string.Empty;
 							break;
 						case "WE":
@@ -430,7 +430,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 5;
-							CellInfo[point.X,point.Y].Rortyatoin = 0;
+							CellInfo[point.X,point.Y].rotation = 0;
 							stringMode2 = string.Empty;
 							break;
 						
@@ -446,12 +446,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					switch (stringMode2) {
 						case "S":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 0;
+							CellInfo[point.X, point.Y].rotation = 0;
 							stringMode2 = string.Empty;
 							break;
 						case "N":
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X, point.Y].Rortyatoin = 180;
+							CellInfo[point.X, point.Y].rotation = 180;
 							stringMode2 = string.Empty;
 							break;
 						case "SN":
@@ -460,7 +460,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							break;
 						default:
 							CellInfo[tempx, tempy].terraintype = 5;
-							CellInfo[point.X, point.Y].Rortyatoin = 90;
+							CellInfo[point.X, point.Y].rotation = 90;
 							stringMode2 = string.Empty;
 							break;
 					}
@@ -474,12 +474,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X,point.Y].Rortyatoin = 0;
+							CellInfo[point.X,point.Y].rotation = 0;
 						}
 					}
 					else {
 						CellInfo[tempx, tempy].terraintype = 4;
-						CellInfo[point.X,point.Y].Rortyatoin = 0;
+						CellInfo[point.X,point.Y].rotation = 0;
 					}
 					break;
 				case "WSN":
@@ -488,12 +488,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X,point.Y].Rortyatoin = 90;
+							CellInfo[point.X,point.Y].rotation = 90;
 						}
 					}
 					else {
 						CellInfo[tempx, tempy].terraintype = 4;
-						CellInfo[point.X,point.Y].Rortyatoin = 90;
+						CellInfo[point.X,point.Y].rotation = 90;
 					}
 					break;
 				case "WEN":
@@ -502,12 +502,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X,point.Y].Rortyatoin = 180;
+							CellInfo[point.X,point.Y].rotation = 180;
 						}
 					}
 					else {
 						CellInfo[tempx, tempy].terraintype = 4;
-						CellInfo[point.X,point.Y].Rortyatoin = 180;
+						CellInfo[point.X,point.Y].rotation = 180;
 					}
 					break;
 				case "SEN":
@@ -516,12 +516,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {
 							CellInfo[tempx, tempy].terraintype = 4;
-							CellInfo[point.X,point.Y].Rortyatoin = 270;
+							CellInfo[point.X,point.Y].rotation = 270;
 						}
 					}
 					else {
 						CellInfo[tempx, tempy].terraintype = 4;
-						CellInfo[point.X,point.Y].Rortyatoin = 270;
+						CellInfo[point.X,point.Y].rotation = 270;
 					}
 					break;
 			}
@@ -576,13 +576,13 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 
 
 				// Types 7, 8 and 9 never set a rotation, so they use the field's default of 0.
-				rortyatoin = CellInfo[point.X, point.Y].Rortyatoin;
+				rotation = CellInfo[point.X, point.Y].rotation;
 				
 
 				held.transform.parent = gridRoot.transform;
 				// Position first, then rotation, then the height lift.
 				held.transform.localPosition = map[point];
-				held.transform.rotation = Quaternion.Euler(new Vector3(0, rortyatoin, 0));
+				held.transform.rotation = Quaternion.Euler(new Vector3(0, rotation, 0));
 				// Translate works in the piece's local space, but the rotation is only about Y, so
 				// the lift stays vertical: 10 units per height step, for example 30 for height 3.
 				held.transform.Translate(0,terrainheight*10,0);
@@ -605,7 +605,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 		public bool onOtherPath;
 		public int terraintype;
 		public bool needsLadder;
-		public int Rortyatoin;
+		public int rotation;
 		public int terrainheight;
 		
 		public int TerrainType

@@ -33,7 +33,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 
 	/// <summary>
 	/// Per-cell state for RectWorld_Edits13. Only terrainheight, terraintype, onPath, onOtherPath
-	/// and Rortyatoin are written in BuildGrid; onPath and onOtherPath are never read back here.
+	/// and rotation are written in BuildGrid; onPath and onOtherPath are never read back here.
 	/// </summary>
 	public class CellInformation
 	{
@@ -59,7 +59,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 		/// Degrees about the Y axis, always one of 0, 90, 180 or 270. Stays 0 unless one of the
 		/// edge cases below sets it.
 		/// </summary>
-		public int Rortyatoin; //Rotation of the tile
+		public int rotation; //Rotation of the tile
 
 		public int terrainheight; //Height of the landscape
 
@@ -468,7 +468,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("N"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 					// Clearing is needed because the string is declared once per cell; every
 					// branch empties it before the next case reads it.
 					ResultantEDGEAdditive = string.Empty;
@@ -476,7 +476,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					
 				case ("E"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("NE"): //Then we just take out this chunk!! Perfect!
@@ -485,7 +485,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 2; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -510,13 +510,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("W"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+					CellInfoArray[sos.X, sos.Y].rotation = 180;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 					
 				case ("S"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+					CellInfoArray[sos.X, sos.Y].rotation = 270;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("WS"): //Then we just take out this chunk!! Perfect!
@@ -525,7 +525,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 2; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+					CellInfoArray[sos.X, sos.Y].rotation = 180;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -550,13 +550,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("W"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 					
 				case ("N"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+					CellInfoArray[sos.X, sos.Y].rotation = 270;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("WN"): //Then we just take out this chunk!! Perfect!
@@ -565,7 +565,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 2; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+					CellInfoArray[sos.X, sos.Y].rotation = 270;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -590,13 +590,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("S"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 					
 				case ("E"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+					CellInfoArray[sos.X, sos.Y].rotation = 180;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("SE"): //Then we just take out this chunk!! Perfect!
@@ -605,7 +605,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 2; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -631,13 +631,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("W"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 					
 				case ("E"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+					CellInfoArray[sos.X, sos.Y].rotation = 270;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("WE"): //Then we just take out this chunk!! Perfect!
@@ -646,7 +646,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 5; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -671,13 +671,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				{
 				case ("S"): //To the up is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 					
 				case ("N"): //To the right is the higher landscape
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+					CellInfoArray[sos.X, sos.Y].rotation = 180;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				case ("SN"): //Then we just take out this chunk!! Perfect!
@@ -686,7 +686,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					break;
 				default:
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 5; //Basic Edge
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 					ResultantEDGEAdditive = string.Empty;
 					break;
 				}
@@ -703,13 +703,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					else
 					{
 						CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-						CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+						CellInfoArray[sos.X, sos.Y].rotation = 0;
 					}
 				}
 				else
 				{
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 0;
+					CellInfoArray[sos.X, sos.Y].rotation = 0;
 				}
 				break;
 				
@@ -723,13 +723,13 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					else
 					{
 						CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-						CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+						CellInfoArray[sos.X, sos.Y].rotation = 90;
 					}
 				}
 				else
 				{
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 90;
+					CellInfoArray[sos.X, sos.Y].rotation = 90;
 				}
 				break;
 				
@@ -743,14 +743,14 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					else 
 					{
 						CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-						CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+						CellInfoArray[sos.X, sos.Y].rotation = 180;
 					}
 			
 				}
 				else
 				{
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 180;
+					CellInfoArray[sos.X, sos.Y].rotation = 180;
 				}
 				break;
 				
@@ -764,14 +764,14 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					else
 					{
 						CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-						CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+						CellInfoArray[sos.X, sos.Y].rotation = 270;
 					}
 				}
 			
 				else
 				{
 					CellInfoArray[xPointSelf, yPointSelf].terraintype = 4;
-					CellInfoArray[sos.X, sos.Y].Rortyatoin = 270;
+					CellInfoArray[sos.X, sos.Y].rotation = 270;
 				}
 				break;
 
@@ -847,7 +847,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					blockie.renderer.material.color = Color.red;
 				}
 
-				ResultantRotation = CellInfoArray[p.X, p.Y].Rortyatoin;
+				ResultantRotation = CellInfoArray[p.X, p.Y].rotation;
 
 				//Do the stuff up above.
 				blockie.transform.parent = gridRoot.transform;

@@ -44,7 +44,7 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 		
 		public int terraintype;
 		public bool needsLadder;
-		public int Rortyatoin;
+		public int rotation;
 		public int terrainheight;
 		
 		public int TerrainType
@@ -357,32 +357,32 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 				// ones.
 				if(UPneigbor && DOWNneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 0;
+					info[rp.X, rp.Y].rotation = 0;
 				}
 				
 				if(LEFTneigbor && RIGHTneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 90;
+					info[rp.X, rp.Y].rotation = 90;
 				}
 				
 				if(LEFTneigbor && UPneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 90;
+					info[rp.X, rp.Y].rotation = 90;
 				}
 				
 				if(LEFTneigbor && DOWNneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 0;
+					info[rp.X, rp.Y].rotation = 0;
 				}
 				
 				if(RIGHTneigbor && UPneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 180;
+					info[rp.X, rp.Y].rotation = 180;
 				}
 				
 				if(RIGHTneigbor && DOWNneigbor)
 				{
-					info[rp.X, rp.Y].Rortyatoin = 270;
+					info[rp.X, rp.Y].rotation = 270;
 				}
 			}
 
@@ -464,7 +464,7 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 					
 					//Parenting
 					
-					angle = info[rp.X,rp.Y].Rortyatoin;
+					angle = info[rp.X,rp.Y].rotation;
 					
 					
 					generatedBlock.transform.parent = gridRoot.transform;
