@@ -734,15 +734,14 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 							Debug.Log ("s");
 						}
 					}
-					// 49 and 29 equal x - 1 and y - 1 only for the 50 x 30 grid set above.
-					if (p.X + 1 <= 49)
+					if (p.X + 1 <= x - 1)
 					{
 						if(CPGrid[p.X + 1 , p.Y].terrainheight == CPGrid[p.X,p.Y].terrainheight)
 						{
 							Debug.Log ("e");
 						}
 					}
-					if (p.Y + 1 <= 29)
+					if (p.Y + 1 <= y - 1)
 					{
 						if(CPGrid[p.X , p.Y + 1].terrainheight == CPGrid[p.X,p.Y].terrainheight)
 						{

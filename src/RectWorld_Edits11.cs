@@ -114,25 +114,23 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         RectPoint firstPoint = new RectPoint(0, GRID_HEIGHT / 2);
 
         // The outer loop goes over the 3 horizontal bands and the inner loop over the 2 vertical
-        // bands, which gives six targets from left to right. These counts must stay equal to
-        // CELLS_IN_HORZ and CELLS_IN_VERT, or the band arrays are read at slots that were never
-        // set.
-        for (int i = 0; i < 3; i++)
+        // bands, which gives six targets from left to right.
+        for (int i = 0; i < CELLS_IN_HORZ; i++)
         {
             indexOuter = 0;
 
-            for (int j = 0; j < 2; j++)
+            for (int j = 0; j < CELLS_IN_VERT; j++)
             {
                 // Random X lies inside horizontal band lastHeight, kept offSetEdges cells from
                 // both band edges. With GRID_WIDTH 50 and three bands of 16, band 0 gives
                 // Range(16-16+7, 16-7) = Range(7, 9), so X is 7 or 8, because the int overload of
                 // Random.Range excludes its upper bound.
-                int randomX = UnityEngine.Random.Range(gridWidthPositions[lastHeight] - GRID_WIDTH / 3 + offSetEdges, gridWidthPositions[lastHeight] - offSetEdges);
+                int randomX = UnityEngine.Random.Range(gridWidthPositions[lastHeight] - GRID_WIDTH / CELLS_IN_HORZ + offSetEdges, gridWidthPositions[lastHeight] - offSetEdges);
                 // Random Y lies inside vertical band indexOuter, kept offSetEdges from its edges.
                 // With GRID_HEIGHT 30 and two bands of 15, band 0 gives Range(15-15+7, 15-7) =
                 // Range(7, 8), so Y is always 7, and band 1 gives Range(22, 23), so Y is always
                 // 22.
-                int randomY = UnityEngine.Random.Range(gridHeightPositions[indexOuter] - GRID_HEIGHT / 2 + offSetEdges, gridHeightPositions[indexOuter] - offSetEdges);
+                int randomY = UnityEngine.Random.Range(gridHeightPositions[indexOuter] - GRID_HEIGHT / CELLS_IN_VERT + offSetEdges, gridHeightPositions[indexOuter] - offSetEdges);
 
                 RectPoint currentPoint = new RectPoint(randomX, randomY);
                 // The route runs from the previous target (the left-edge start on the first pass)

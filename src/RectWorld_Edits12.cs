@@ -236,15 +236,13 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					stringAssembly = stringAssembly + "S";
 				}
 			}
-			// 49 and 29 are the last column and row index of the 50 by 30 grid; they have to
-			// change together with numberOfColumns and numberOfRows.
-			if (tempx + 1 <= 49) {
+			if (tempx + 1 <= numberOfColumns - 1) {
 				connectionCounter++;
 				if (CellInfo[tempx + 1, tempy].terrainheight == CellInfo[tempx, tempy].terrainheight) {
 					stringAssembly = stringAssembly + "E";
 				}
 			}
-			if (tempy + 1 <= 29) {
+			if (tempy + 1 <= numberOfRows - 1) {
 				connectionCounter++;
 				if (CellInfo[tempx, tempy + 1].terrainheight == CellInfo[tempx, tempy].terrainheight) {
 					stringAssembly = stringAssembly + "N";
@@ -279,10 +277,10 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 				// Two equal neighbours on adjacent sides form a corner; a single higher open side
 				// picks a rotated small ramp, both higher picks type 9, otherwise type 2.
 				case "WS":
-					if ((tempy + 1 <= 29 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
+					if ((tempy + 1 <= numberOfRows - 1 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
 						stringMode2 = stringMode2 + "N";
 					}
-					if (tempx + 1 <= 49 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
+					if (tempx + 1 <= numberOfColumns - 1 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 						stringMode2 = stringMode2 + "E";
 					}
 					
@@ -346,7 +344,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					if ((tempx - 1 >= 0 && CellInfo[tempx - 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
 						stringMode2 = stringMode2 + "W";
 					}
-					if (tempy + 1 <= 29 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight) {
+					if (tempy + 1 <= numberOfRows - 1 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 						stringMode2 = stringMode2 + "N";
 					}
 					switch (stringMode2) {
@@ -376,7 +374,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					if ((tempy - 1 >= 0 && CellInfo[tempx, tempy - 1].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
 						stringMode2 = stringMode2 + "S";
 					}
-					if (tempx + 1 <= 49 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
+					if (tempx + 1 <= numberOfColumns - 1 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 						stringMode2 = stringMode2 + "E";
 					}
 					switch (stringMode2) {
@@ -410,7 +408,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					if ((tempx - 1 >= 0 && CellInfo[tempx - 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
 						stringMode2 = stringMode2 + "W";
 					}
-					if (tempx + 1 <= 49 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
+					if (tempx + 1 <= numberOfColumns - 1 && CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 						stringMode2 = stringMode2 + "E";
 					}
 					switch (stringMode2) {
@@ -440,7 +438,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					if ((tempy - 1 >= 0 && CellInfo[tempx, tempy - 1].terrainheight > CellInfo[tempx, tempy].terrainheight)) {
 						stringMode2 = stringMode2 + "S";
 					}
-					if (tempy + 1 <= 29 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight) {
+					if (tempy + 1 <= numberOfRows - 1 && CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 						stringMode2 = stringMode2 + "N";
 					}
 					switch (stringMode2) {
@@ -469,7 +467,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 				// otherwise a small ramp facing the open side, also when that side is off the
 				// grid.
 				case "WSE":
-					if ((tempy + 1 <= 29)) {
+					if ((tempy + 1 <= numberOfRows - 1)) {
 						if (CellInfo[tempx, tempy + 1].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {
@@ -483,7 +481,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					}
 					break;
 				case "WSN":
-					if ((tempx + 1 <= 49)) {
+					if ((tempx + 1 <= numberOfColumns - 1)) {
 						if (CellInfo[tempx + 1, tempy].terrainheight > CellInfo[tempx, tempy].terrainheight) {
 							CellInfo[tempx, tempy].terraintype = 9;
 						} else {

@@ -125,9 +125,6 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 
 		//Grid size in squares
 		int gridWidthInSquares = 50;
-		// The neighbour checks below hard-code 49 and 29 as the last valid x and y. Changing the
-		// width or height here without changing those bounds either skips edges or indexes out of
-		// range.
 		int gridHeightInSquares = 30;
 
 		//Gap between grids spots in terms of quantityity
@@ -401,7 +398,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				}
 			}
 			//Checks for the terrain height of surrounding cells, maxes
-			if(xPointSelf+1 <=49)
+			if(xPointSelf+1 <=gridWidthInSquares-1)
 			{
 				edgecounter++;
 				if(CellInfoArray[xPointSelf+1, yPointSelf].terrainheight == CellInfoArray[xPointSelf, yPointSelf].terrainheight)
@@ -409,7 +406,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					EDGE += "E";
 				}
 			}
-			if(yPointSelf+1 <=29)
+			if(yPointSelf+1 <=gridHeightInSquares-1)
 			{
 				edgecounter++;
 				if(CellInfoArray[xPointSelf, yPointSelf+1].terrainheight == CellInfoArray[xPointSelf, yPointSelf].terrainheight)
@@ -450,14 +447,14 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 			// Each side maps to its own rotation.
 			case ("WS"): //Corner Rim
 				// Bounds checks guard the array; an off-grid side counts as not higher.
-				if(yPointSelf+1 <=29)
+				if(yPointSelf+1 <=gridHeightInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf, yPointSelf+1].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
 						ResultantEDGEAdditive += "N";
 					}
 				}
-				if(xPointSelf+1 <=49)
+				if(xPointSelf+1 <=gridWidthInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf + 1, yPointSelf].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
@@ -539,7 +536,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						ResultantEDGEAdditive += "W";
 					}
 				}
-				if(yPointSelf+1 <=29)
+				if(yPointSelf+1 <=gridHeightInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf, yPointSelf +1].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
@@ -579,7 +576,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						ResultantEDGEAdditive += "S";
 					}
 				}
-				if(xPointSelf+1 <=49)
+				if(xPointSelf+1 <=gridWidthInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf + 1, yPointSelf].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
@@ -620,7 +617,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						ResultantEDGEAdditive += "W";
 					}
 				}
-				if(xPointSelf+1 <=49)
+				if(xPointSelf+1 <=gridWidthInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf +1, yPointSelf].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
@@ -660,7 +657,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						ResultantEDGEAdditive += "S";
 					}
 				}
-				if(yPointSelf+1 <=29)
+				if(yPointSelf+1 <=gridHeightInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf, yPointSelf +1].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)
 					{
@@ -694,7 +691,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 			// Three matches: only the one missing side is checked. Higher there gives type 9;
 			// otherwise, or on the grid border, type 4 with a fixed rotation.
 			case ("WSE"): //Straight Path
-				if(yPointSelf+1 <=29)
+				if(yPointSelf+1 <=gridHeightInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf, yPointSelf+1].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)  //Check only rightside.
 					{
@@ -714,7 +711,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 				break;
 				
 				case ("WSN"): //Straight Path
-				if(xPointSelf+1 <=49)
+				if(xPointSelf+1 <=gridWidthInSquares-1)
 				{
 					if(CellInfoArray[xPointSelf+1, yPointSelf].terrainheight > CellInfoArray[xPointSelf, yPointSelf].terrainheight)  //Check only rightside.
 					{
