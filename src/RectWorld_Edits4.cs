@@ -97,8 +97,6 @@ public class RectWorld_Edits4 : GLMonoBehaviour
 		//Block Prefab
 		Block blockie = null;
 
-		// Never used afterwards, as is blockie above.
-		Block blockbase = null;
 		
 		//Grid size equals number of grids in total
 		int sizeofGrid = gridWidthInSquares * gridHeightInSquares; //grid size
@@ -158,12 +156,12 @@ public class RectWorld_Edits4 : GLMonoBehaviour
 			if(terrainLevel >= 2)
 			{
 				//Main Block Card that is an entity
-				Block bike = GLMonoBehaviour.Instantiate(blockPrefab);
-				bike.transform.parent = gridRoot.transform;
-				bike.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
-				bike.transform.localPosition = map[p];
-				bike.transform.Translate (0, terrainLevel*3, 0);
-				grid[p] = bike;
+				blockie = GLMonoBehaviour.Instantiate(blockPrefab);
+				blockie.transform.parent = gridRoot.transform;
+				blockie.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
+				blockie.transform.localPosition = map[p];
+				blockie.transform.Translate (0, terrainLevel*3, 0);
+				grid[p] = blockie;
 				ResultantRotation += 90;
 			}
 			

@@ -117,7 +117,7 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 			int[] xcutt = new int[numberoftimesforcolumn * 10];
 			
 			count = 0;
-			for(int wow = 0; wow < numberoftimesforcolumn; wow++)  //width
+			for(int column = 0; column < numberoftimesforcolumn; column++)  //width
 			{
 				// Right edge of each column band, e.g. width 50 over 3 columns gives 16, 32, 48
 				// (integer division).
@@ -127,7 +127,7 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 
 			int[] ycutt = new int[numberoftimesforrow * 10];
 			count = 0;
-			for(int wow2 = 0; wow2 < numberoftimesforrow; wow2++)  //depth
+			for(int row = 0; row < numberoftimesforrow; row++)  //depth
 			{
 				// With one row band this is just depth, 30.
 				ycutt[count] = (depth / numberoftimesforrow) * (count + 1);
@@ -141,10 +141,10 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 			//START
 			RectPoint startpointers = new RectPoint(0, (depth / 2));
 			
-			for(int nilla = 0; nilla < numberoftimesforcolumn; nilla++)
+			for(int column = 0; column < numberoftimesforcolumn; column++)
 			{
 				counterforrow = 0;
-				for(int vanilla = 0; vanilla < numberoftimesforrow; vanilla++)
+				for(int row = 0; row < numberoftimesforrow; row++)
 				{
 					// Checkpoint x is kept diff cells inside its band, e.g. band 0 gives
 					// Random.Range(4, 12), so 4 to 11 (int upper bound is exclusive).
@@ -194,7 +194,6 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 							}
 							
 							if(add){
-								int shoopdawhoop = info[rp.X, rp.Y].TerrainHeight;
 								// Random.Range with ints excludes the upper bound, so this yields
 								// only 1 or 2.
 								info[rp.X, rp.Y].TerrainHeight = UnityEngine.Random.Range(1, 3);
@@ -252,8 +251,8 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 							
 							if(add){
 								
-								int shoopdawhoop = info[rp.X, rp.Y].TerrainHeight;
-								info[rp.X, rp.Y].TerrainHeight = (shoopdawhoop + 1);
+								int height = info[rp.X, rp.Y].TerrainHeight;
+								info[rp.X, rp.Y].TerrainHeight = (height + 1);
 							}
 							
 							visited++;

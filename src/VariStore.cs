@@ -21,9 +21,9 @@ public class VariStore : MonoBehaviour {
         return StepCount;
     }
 
-    public void setStepCount(int sammyDavisJR)
+    public void setStepCount(int stepCount)
     {
-       StepCount = sammyDavisJR;
+       StepCount = stepCount;
     }
 
     public int getSpawnedCount()
