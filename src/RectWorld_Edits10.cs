@@ -144,16 +144,16 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 		
 		
 		pass = 0;
-		int argh = 0;
-        int argh2 = 0;
+		int towerindex = 0;
+        int pathindex = 0;
         // Paths are chained. The first starts at the middle of the west edge, (0, 15), and each
         // later one starts where the previous one ended, because prev is replaced after each walk.
         RectPoint prev = new RectPoint(0, y / 2);
 		
 		for (int a = 0; a < maxpaths; a++)
 		{
-			// argh indexes targety, so it restarts at the first tower for every path.
-			argh = 0;
+			// towerindex indexes targety, so it restarts at the first tower for every path.
+			towerindex = 0;
 			
             for (int b = 0; b < maxtowers; b++)
 			{
@@ -163,7 +163,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 				int targetx2 = Random.Range(targetx[a] -  (x / maxpaths) + ladderdist, targetx[a] - ladderdist);
                 // The same rule on y: with y = 30 and one tower the band is 0..30, so targety2
                 // falls in 4..25.
-                int targety2 = Random.Range(targety[argh] - (y / maxtowers) + ladderdist, targety[argh] - ladderdist);
+                int targety2 = Random.Range(targety[towerindex] - (y / maxtowers) + ladderdist, targety[towerindex] - ladderdist);
 
 
                 RectPoint selectedgo = new RectPoint(targetx2, targety2);
@@ -250,7 +250,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                 // The bumps run after the path for this target has been laid, so they stack on the
                 // 1..2 base. Each of the 25 passes adds 1 to a 5x5 square, and overlapping squares
                 // can push a cell several levels higher.
-                for (int doingit = 0; doingit < 25; doingit++)
+                for (int bump = 0; bump < 25; bump++)
 				{
 					mapsize = 0;
 					// The bump centre is within pathcheck of the target, up to 7 cells either way.
@@ -285,9 +285,9 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 						mapsize++;
 					}
 				}
-				argh++;
+				towerindex++;
 			}
-			argh2++;
+			pathindex++;
 		}
 
 
@@ -297,8 +297,8 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                 // neighbour's height. It writes only terraintype and rotation, never height.
                 foreach (RectPoint o in grid)
                 {
-                    int aaa = o.X;
-                    int bbb = o.Y;
+                    int cellx = o.X;
+                    int celly = o.Y;
                     // Letters are appended in the fixed order W, S, E, N, and only for neighbours
                     // of equal height. The case labels below depend on that order; for example
                     // "SW" could never occur.
@@ -306,34 +306,34 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                     // Edge cells have fewer than four neighbours, so "WSEN" can only match
                     // interior cells.
                     int dircount = 0;
-                    if (aaa - 1 >= 0)
+                    if (cellx - 1 >= 0)
                     {
                         dircount++;
-                        if (CPGrid[aaa - 1, bbb].terrainheight == CPGrid[aaa, bbb].terrainheight)
+                        if (CPGrid[cellx - 1, celly].terrainheight == CPGrid[cellx, celly].terrainheight)
                         {
                             dirstring = dirstring + "W";
                         }
                     }
-                    if (bbb - 1 >= 0)
+                    if (celly - 1 >= 0)
                     {
                         dircount++;
-                        if (CPGrid[aaa, bbb - 1].terrainheight == CPGrid[aaa, bbb].terrainheight)
+                        if (CPGrid[cellx, celly - 1].terrainheight == CPGrid[cellx, celly].terrainheight)
                         {
                             dirstring = dirstring + "S";
                         }
                     }
-                    if (aaa + 1 <= x - 1)
+                    if (cellx + 1 <= x - 1)
                     {
                         dircount++;
-                        if (CPGrid[aaa + 1, bbb].terrainheight == CPGrid[aaa, bbb].terrainheight)
+                        if (CPGrid[cellx + 1, celly].terrainheight == CPGrid[cellx, celly].terrainheight)
                         {
                             dirstring = dirstring + "E";
                         }
                     }
-                    if (bbb + 1 <= y - 1)
+                    if (celly + 1 <= y - 1)
                     {
                         dircount++;
-                        if (CPGrid[aaa, bbb + 1].terrainheight == CPGrid[aaa, bbb].terrainheight)
+                        if (CPGrid[cellx, celly + 1].terrainheight == CPGrid[cellx, celly].terrainheight)
                         {
                             dirstring = dirstring + "N";
                         }
@@ -348,25 +348,25 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                     {
                         // No neighbour has the same height: the cell stands alone at its level.
                         case (""):
-                            CPGrid[aaa, bbb].terraintype = 8; // it's up
+                            CPGrid[cellx, celly].terraintype = 8; // it's up
                             break;
                         case ("WSEN"):
-                            CPGrid[aaa, bbb].terraintype = 9; // it's flat
+                            CPGrid[cellx, celly].terraintype = 9; // it's flat
                             break;
                         // With two flat sides, the other two sides decide the shape. One higher
                         // side gives a diagonal piece turned toward it, both higher gives flat,
                         // and neither gives a corner.
                         case ("WS"):
-                            if (bbb + 1 <= y - 1)
+                            if (celly + 1 <= y - 1)
                             {
-                                if (CPGrid[aaa, bbb + 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly + 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "N";
                                 }
                             }
-                            if (aaa + 1 <= x - 1)
+                            if (cellx + 1 <= x - 1)
                             {
-                                if (CPGrid[aaa + 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx + 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "E";
                                 }
@@ -377,39 +377,39 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("N"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("NE"):
                                     // Type 9 cases do not set rotation, so the cell keeps its
                                     // default of 0.
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 2; // it's a corner
+                                    CPGrid[cellx, celly].terraintype = 2; // it's a corner
                                     CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                             }
                             break;
                         case ("EN"):
-                            if (aaa - 1 >= 0)
+                            if (cellx - 1 >= 0)
                             {
-                                if (CPGrid[aaa - 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx - 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "W";
                                 }
                             }
-                            if (bbb - 1 >= 0)
+                            if (celly - 1 >= 0)
                             {
-                                if (CPGrid[aaa, bbb - 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly - 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "S";
                                 }
@@ -417,37 +417,37 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("W"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("S"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WS"):
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 2; // it's a corner
+                                    CPGrid[cellx, celly].terraintype = 2; // it's a corner
                                     CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                             }
                             break;
                         case ("SE"):
-                            if (aaa - 1 >= 0)
+                            if (cellx - 1 >= 0)
                             {
-                                if (CPGrid[aaa - 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx - 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "W";
                                 }
                             }
-                            if (bbb + 1 <= y - 1)
+                            if (celly + 1 <= y - 1)
                             {
-                                if (CPGrid[aaa, bbb + 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly + 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "N";
                                 }
@@ -455,37 +455,37 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("W"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("N"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WN"):
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 2; // it's a corner
+                                    CPGrid[cellx, celly].terraintype = 2; // it's a corner
                                     CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                             }
                             break;
                         case ("WN"):
-                            if (bbb - 1 >= 0)
+                            if (celly - 1 >= 0)
                             {
-                                if (CPGrid[aaa, bbb - 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly - 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "S";
                                 }
                             }
-                            if (aaa + 1 <= x - 1)
+                            if (cellx + 1 <= x - 1)
                             {
-                                if (CPGrid[aaa + 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx + 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "E";
                                 }
@@ -493,21 +493,21 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("S"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("SE"):
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 2; // it's a corner
+                                    CPGrid[cellx, celly].terraintype = 2; // it's a corner
                                     CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
@@ -516,16 +516,16 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                         // Flat on opposite sides: the cell is a straight unless a side neighbour
                         // is higher.
                         case ("SN"):
-                            if (aaa - 1 >= 0)
+                            if (cellx - 1 >= 0)
                             {
-                                if (CPGrid[aaa - 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx - 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "W";
                                 }
                             }
-                            if (aaa + 1 <= x - 1)
+                            if (cellx + 1 <= x - 1)
                             {
-                                if (CPGrid[aaa + 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx + 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "E";
                                 }
@@ -533,37 +533,37 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("W"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
                                 case ("E"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 270;
                                     nextdir = string.Empty;
                                     break;
                                 case ("WE"):
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 5; // it's Straight
+                                    CPGrid[cellx, celly].terraintype = 5; // it's Straight
                                     CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                             }
                             break;
                         case ("WE"):
-                            if (bbb - 1 >= 0)
+                            if (celly - 1 >= 0)
                             {
-                                if (CPGrid[aaa, bbb - 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly - 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "S";
                                 }
                             }
-                            if (bbb + 1 <= y - 1)
+                            if (celly + 1 <= y - 1)
                             {
-                                if (CPGrid[aaa, bbb + 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly + 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
                                     nextdir = nextdir + "N";
                                 }
@@ -571,21 +571,21 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                             switch (nextdir)
                             {
                                 case ("S"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 0;
                                     nextdir = string.Empty;
                                     break;
                                 case ("N"):
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish a
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish a
                                     CPGrid[o.X, o.Y].rotation = 180;
                                     nextdir = string.Empty;
                                     break;
                                 case ("SN"):
-                                    CPGrid[aaa, bbb].terraintype = 9;
+                                    CPGrid[cellx, celly].terraintype = 9;
                                     nextdir = string.Empty;
                                     break;
                                 default:
-                                    CPGrid[aaa, bbb].terraintype = 5; // it's Straight
+                                    CPGrid[cellx, celly].terraintype = 5; // it's Straight
                                     CPGrid[o.X, o.Y].rotation = 90;
                                     nextdir = string.Empty;
                                     break;
@@ -594,78 +594,78 @@ public class RectWorld_Edits10 : GLMonoBehaviour
                         // Three flat sides. The one open side is flat if its neighbour is higher;
                         // otherwise, including at the map edge, it is a diagonal piece.
                         case ("WSE"):
-                            if (bbb + 1 <= y - 1)
+                            if (celly + 1 <= y - 1)
                             {
-                                if (CPGrid[aaa, bbb + 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly + 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 9; // it's flat
+                                    CPGrid[cellx, celly].terraintype = 9; // it's flat
                                 }
                                 else
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                     CPGrid[o.X, o.Y].rotation = 0;
                                 }
                             }
                             else
                             {
-                                CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                 CPGrid[o.X, o.Y].rotation = 0;
                             }
                             break;
                         case ("WSN"):
-                            if (aaa + 1 <= x - 1)
+                            if (cellx + 1 <= x - 1)
                             {
-                                if (CPGrid[aaa + 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx + 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 9; // it's flat
+                                    CPGrid[cellx, celly].terraintype = 9; // it's flat
                                 }
                                 else
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                     CPGrid[o.X, o.Y].rotation = 90;
                                 }
                             }
                             else
                             {
-                                CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                 CPGrid[o.X, o.Y].rotation = 90;
                             }
                             break;
                         case ("WEN"):
-                            if (bbb - 1 >= 0)
+                            if (celly - 1 >= 0)
                             {
-                                if (CPGrid[aaa, bbb - 1].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx, celly - 1].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 9; // it's flat
+                                    CPGrid[cellx, celly].terraintype = 9; // it's flat
                                 }
                                 else
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                     CPGrid[o.X, o.Y].rotation = 180;
                                 }
                             }
                             else
                             {
-                                CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                 CPGrid[o.X, o.Y].rotation = 180;
                             }
                             break;
                         case ("SEN"):
-                            if (aaa - 1 >= 0)
+                            if (cellx - 1 >= 0)
                             {
-                                if (CPGrid[aaa - 1, bbb].terrainheight > CPGrid[aaa, bbb].terrainheight)
+                                if (CPGrid[cellx - 1, celly].terrainheight > CPGrid[cellx, celly].terrainheight)
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 9; // it's flat
+                                    CPGrid[cellx, celly].terraintype = 9; // it's flat
                                 }
                                 else
                                 {
-                                    CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                    CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                     CPGrid[o.X, o.Y].rotation = 270;
                                 }
                             }
                             else
                             {
-                                CPGrid[aaa, bbb].terraintype = 4; // it's diagonalish
+                                CPGrid[cellx, celly].terraintype = 4; // it's diagonalish
                                 CPGrid[o.X, o.Y].rotation = 270;
                             }
                             break;

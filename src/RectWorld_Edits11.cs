@@ -21,11 +21,6 @@ public class RectWorld_Edits11 : GLMonoBehaviour
 
     private IMap3D<RectPoint> map;
 
-    public RectWorld_Edits11()
-    {
-
-    }
-
     public void Start()
     {
         BuildGrid();
@@ -36,7 +31,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
      * */
     private void BuildGrid()
     {
-        int hashCodeIndex = 0;
+        int cellIndex = 0;
         float rotation = 90;
         const int GRID_WIDTH = 50;			//Grid Width
         const int GRID_HEIGHT = 30;			//Grid Height
@@ -108,8 +103,8 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         }
 
         index = 0;
-        int indexOuter = 0;
-        int lastHeight = 0;
+        int vertIndex = 0;
+        int horzIndex = 0;
 
         RectPoint firstPoint = new RectPoint(0, GRID_HEIGHT / 2);
 
@@ -117,20 +112,20 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         // bands, which gives six targets from left to right.
         for (int i = 0; i < CELLS_IN_HORZ; i++)
         {
-            indexOuter = 0;
+            vertIndex = 0;
 
             for (int j = 0; j < CELLS_IN_VERT; j++)
             {
-                // Random X lies inside horizontal band lastHeight, kept offSetEdges cells from
+                // Random X lies inside horizontal band horzIndex, kept offSetEdges cells from
                 // both band edges. With GRID_WIDTH 50 and three bands of 16, band 0 gives
                 // Range(16-16+7, 16-7) = Range(7, 9), so X is 7 or 8, because the int overload of
                 // Random.Range excludes its upper bound.
-                int randomX = UnityEngine.Random.Range(gridWidthPositions[lastHeight] - GRID_WIDTH / CELLS_IN_HORZ + offSetEdges, gridWidthPositions[lastHeight] - offSetEdges);
-                // Random Y lies inside vertical band indexOuter, kept offSetEdges from its edges.
+                int randomX = UnityEngine.Random.Range(gridWidthPositions[horzIndex] - GRID_WIDTH / CELLS_IN_HORZ + offSetEdges, gridWidthPositions[horzIndex] - offSetEdges);
+                // Random Y lies inside vertical band vertIndex, kept offSetEdges from its edges.
                 // With GRID_HEIGHT 30 and two bands of 15, band 0 gives Range(15-15+7, 15-7) =
                 // Range(7, 8), so Y is always 7, and band 1 gives Range(22, 23), so Y is always
                 // 22.
-                int randomY = UnityEngine.Random.Range(gridHeightPositions[indexOuter] - GRID_HEIGHT / CELLS_IN_VERT + offSetEdges, gridHeightPositions[indexOuter] - offSetEdges);
+                int randomY = UnityEngine.Random.Range(gridHeightPositions[vertIndex] - GRID_HEIGHT / CELLS_IN_VERT + offSetEdges, gridHeightPositions[vertIndex] - offSetEdges);
 
                 RectPoint currentPoint = new RectPoint(randomX, randomY);
                 // The route runs from the previous target (the left-edge start on the first pass)
@@ -138,7 +133,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 // targets end up chained by one continuous path.
                 IEnumerable<RectPoint> pointList = Algorithms.AStar(grid, firstPoint, currentPoint);
 
-                hashCodeIndex = 0;
+                cellIndex = 0;
 
                 int count = 0;
                 foreach (var p in pointList)
@@ -193,7 +188,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         x++;
 
                     }
-                    hashCodeIndex++;
+                    cellIndex++;
                 }
                 // Set after the route is marked, so the next route starts where this one ended.
                 // Moving this line above the AStar call would make every route start and end at
@@ -202,7 +197,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
 
                 for (int h = 0; h < 25; h++)
                 {
-                    hashCodeIndex = 0;
+                    cellIndex = 0;
                     // Hill centres fall within offSetEdges of the target, from randomX-7 up to
                     // randomX+6. With the band limits above the centre stays inside the grid, and
                     // the hill square is clipped by the grid loop, so the later array reads stay
@@ -210,19 +205,19 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     int randomHeightX = UnityEngine.Random.Range(randomX - offSetEdges, randomX + offSetEdges);
                     int randomHeightY = UnityEngine.Random.Range(randomY - offSetEdges, randomY + offSetEdges);
 
-                    RectPoint rectMap = new RectPoint(randomHeightX, randomHeightY);
+                    RectPoint hillCentre = new RectPoint(randomHeightX, randomHeightY);
 
                     foreach (var r in grid)
                     {
 
-                        float dist = r.DistanceFrom(rectMap);
-                        bool lower = false;
+                        float dist = r.DistanceFrom(hillCentre);
+                        bool raise = false;
 
                         int rootX = r.X;
                         int rootY = r.Y;
 
-                        int upperX = rectMap.X;
-                        int upperY = rectMap.Y;
+                        int upperX = hillCentre.X;
+                        int upperY = hillCentre.Y;
 
                         // A cell is raised when it lies in the 5x5 square (radius
                         // CELL_HEIGHT_ADDITIONAL+1 = 2) around the hill centre. The 25 hills per
@@ -230,35 +225,35 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                         // at height 3.
                         if (rootX <= upperX + (CELL_HEIGHT_ADDITIONAL + 1) && rootX >= upperX - (CELL_HEIGHT_ADDITIONAL + 1) && rootY <= upperY + (CELL_HEIGHT_ADDITIONAL + 1) && rootY >= upperY - (CELL_HEIGHT_ADDITIONAL + 1))
                         {
-                            lower = true;
+                            raise = true;
                         }
-                        if (lower)
+                        if (raise)
                         {
                             cellInformationPair[r.X, r.Y].terrainheight++;
                         }
-                        hashCodeIndex++;
+                        cellIndex++;
                     }
                 }
-                indexOuter++;
+                vertIndex++;
             }
-            lastHeight++;
+            horzIndex++;
         }
 
-        hashCodeIndex = 0;
+        cellIndex = 0;
         foreach (var r in grid)
         {
             int rootX = r.X;
             int rootY = r.Y;
 
             string directions = string.Empty;
-            int cubeType = 0;
+            int neighbourCount = 0;
 
             // Each in-bounds neighbour with the same height adds a letter, always in W, S, E, N
             // order. The switch below depends on that order, for example "SE" and never "ES". A
             // cell at the grid edge can never get the letter for the side outside the grid.
             if ((rootX - 1) >= 0)
             {
-                cubeType++;
+                neighbourCount++;
                 if (cellInformationPair[rootX - 1, rootY].terrainheight == cellInformationPair[rootX, rootY].terrainheight)
                 {
                     directions += "W";
@@ -266,7 +261,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
             }
             if ((rootY - 1) >= 0)
             {
-                cubeType++;
+                neighbourCount++;
                 if (cellInformationPair[rootX, rootY - 1].terrainheight == cellInformationPair[rootX, rootY].terrainheight)
                 {
                     directions += "S";
@@ -274,7 +269,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
             }
             if ((rootX + 1) <= GRID_WIDTH - 1)
             {
-                cubeType++;
+                neighbourCount++;
                 if (cellInformationPair[rootX + 1, rootY].terrainheight == cellInformationPair[rootX, rootY].terrainheight)
                 {
                     directions += "E";
@@ -282,7 +277,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
             }
             if ((rootY + 1) <= GRID_HEIGHT - 1)
             {
-                cubeType++;
+                neighbourCount++;
                 if (cellInformationPair[rootX, rootY + 1].terrainheight == cellInformationPair[rootX, rootY].terrainheight)
                 {
                     directions += "N";
@@ -805,7 +800,7 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                 grid[r] = tempPrefab;
             }
 
-            hashCodeIndex++;
+            cellIndex++;
         }
     }
     //A cell Information class that is used throughout generation, it saves 
@@ -830,11 +825,6 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         /// The number of hill squares that cover the cell. It starts at 0 and only grows.
         /// </summary>
         public int terrainheight;
-
-        public CellInformation()
-        {
-
-        }
 
         public int TerrainType
         {

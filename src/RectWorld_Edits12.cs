@@ -93,24 +93,24 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 			counter++;
 		}
 		counter = 0;
-		int columncounter = 0;
 		int rowcounter = 0;
+		int columncounter = 0;
 		var StartPoint = new RectPoint(0, numberOfRows/2);
 
 
 		for (int t = 0; t < columnSegment; t++) {
-			columncounter = 0;
+			rowcounter = 0;
 			for (int v = 0; v < rowSegment; v++) {
 				// With 50 columns and 3 segments the boundaries are 16, 32 and 48; for boundary 16
 				// this is Random.Range(7, 9), and since the int upper bound is exclusive tempX is
 				// 7 or 8. The inset randomStartend must stay below half a segment width or the
 				// range empties.
 				var tempX = Random.Range(
-					CoordinatesColumn[rowcounter] - numberOfColumns/columnSegment + randomStartend,
-					CoordinatesColumn[rowcounter] - randomStartend);
+					CoordinatesColumn[columncounter] - numberOfColumns/columnSegment + randomStartend,
+					CoordinatesColumn[columncounter] - randomStartend);
 				// With 30 rows and 2 segments the boundaries are 15 and 30, so tempY is 7 in the
 				// first row band and 22 in the second.
-				var tempY = Random.Range(Coordinatesrow[columncounter] - numberOfRows/rowSegment + randomStartend,Coordinatesrow[columncounter] - randomStartend);
+				var tempY = Random.Range(Coordinatesrow[rowcounter] - numberOfRows/rowSegment + randomStartend,Coordinatesrow[rowcounter] - randomStartend);
 
 				var newPoint = new RectPoint(tempX, tempY);
 				// Each path starts where the previous one ended, so the ends form one chain that
@@ -128,7 +128,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					//If you determine that the terrain nearby is close enough to change heights, go through each hexpoint in the map
 					foreach (var p in grid) {
 						float distance = p.DistanceFrom(point);
-						bool outsideRadius = false;
+						bool insideRadius = false;
 						int pointX = p.X;
 						int pointY = p.Y;
 						bool wantToMakeHole = false;
@@ -144,7 +144,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 						int pathY = point.Y;
 						if (pointX <= pathX + footprint && pointX >= pathX - footprint && pointY <= pathY + footprint &&
 						    pointY >= pathY - footprint) {
-							outsideRadius = true;
+							insideRadius = true;
 						}
 
 						if (wantToMakeHole) {
@@ -180,7 +180,7 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					//If you determine that the terrain nearby is close enough to change heights, go through each hexpoint in the map
 					foreach (var point in grid) {
 						float distance = point.DistanceFrom(endpoint);
-						bool outsideRadius = false;
+						bool insideRadius = false;
 
 						int pointX = point.X;
 						int pointY = point.Y;
@@ -191,12 +191,12 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 						// the centre; squares that overlap stack, adding one height per hit.
 						if (pointX <= pathX + (footprint + 1) && pointX >= pathX - (footprint +1 ) && pointY <= pathY + (footprint + 1) &&
 						    pointY >= pathY - (footprint + 1)) {
-							outsideRadius = true;
+							insideRadius = true;
 						}
 
 						//If you determine that the terrain nearby is close enough to change heights, go through each hexpoint in the map
 						//Change Grid to Edit Length of increasement
-						if (outsideRadius) {
+						if (insideRadius) {
 							CellInfo[point.X, point.Y].terrainheight++;
 						}
 
@@ -204,9 +204,9 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 					}
 				}
 
-				columncounter++;
+				rowcounter++;
 			}
-			rowcounter++;
+			columncounter++;
 		}
 
 

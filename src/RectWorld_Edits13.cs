@@ -224,12 +224,11 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 		// The first path starts at the middle of the left edge. Each later path starts from the
 		// previous seed, so the paths chain from chunk to chunk.
 		RectPoint prevpoint = new RectPoint(0, gridHeightInSquares/2);
-		// The outer loop runs over X chunks and the inner over Y chunks, despite the names y and
-		// x. doActions picks the X seed and seedchunkloop2 the Y seed.
-		for(int y=0; y<chunkNumberX; y++) //For the x chunk number
+		// doActions picks the X seed and seedchunkloop2 the Y seed.
+		for(int x=0; x<chunkNumberX; x++) //For the x chunk number
 		{
 			seedchunkloop2 = 0; //reset loop 2
-			for(int x=0; x<chunkNumberY; x++) //For the x chunk number
+			for(int y=0; y<chunkNumberY; y++) //For the y chunk number
 			{
 				//Find a new point from the seed and the chunk size
 				
@@ -262,7 +261,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					foreach (RectPoint os in grid)
 					{
 						float D = os.DistanceFrom(p);
-						bool yooer = false;
+						bool inSquare = false;
 
 						int xPointSelf = os.X;
 						int yPointSelf = os.Y;
@@ -282,14 +281,14 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						//FOV Code
 						int xPointTo = p.X;
 						int yPointTo = p.Y;
-						// The yooer set here is never read; only the bump loop uses its own yooer.
+						// The inSquare set here is never read; only the bump loop uses its own.
 						if(xPointSelf <= xPointTo+seedsInGeneral && xPointSelf >= xPointTo-seedsInGeneral && yPointSelf <= yPointTo+seedsInGeneral && yPointSelf >= yPointTo-seedsInGeneral)
 						{
-							yooer = true;
+							inSquare = true;
 						}
 						//Inner vs outer square
 						
-						//yooer = Square inner if < 2 away from current square.
+						//inSquare = Square inner if < 2 away from current square.
 						
 						if(doPlace) //If the bool is true...
 						{
@@ -326,22 +325,22 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					foreach (RectPoint os in grid)
 					{
 						float D = os.DistanceFrom(MidPoint);
-						bool yooer = false;
+						bool inSquare = false;
 
 						int xPointSelf = os.X;
 						int yPointSelf = os.Y;
 						
-						//yooer = Square inner if < 2 away from current square.
+						//inSquare = Square inner if < 2 away from current square.
 						int xPointTo = MidPoint.X;
 						int yPointTo = MidPoint.Y;
 						// Only cells inside the grid match, so a centre near the border raises a
 						// clipped box.
 						if(xPointSelf <= xPointTo+seedsInGeneral+1 && xPointSelf >= xPointTo-seedsInGeneral-1 && yPointSelf <= yPointTo+seedsInGeneral+1 && yPointSelf >= yPointTo-seedsInGeneral-1)
 						{
-							yooer = true;
+							inSquare = true;
 						}
 						
-						if(yooer)
+						if(inSquare)
 						{
 							// Heights only ever grow from 0. A cell never hit keeps 0 and gets no
 							// block below.
