@@ -229,7 +229,6 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 											// 470, 560 and 650.
 											prefab.transform.localPosition = gridRoot.transform.localPosition;
 											prefab.transform.Translate ((xG), (zheight), (gobR));
-											string cellReAuth = prefab.name;
 											cellBlockIDCount ++;
 
 									}

@@ -99,7 +99,6 @@ public class RectWorld_Edits10 : GLMonoBehaviour
         // of a cell.
         map = new RectMap(new Vector2(celldist, celldist)).To3DXZ(); 
 
-        int cells = x * y;
         CellInformation[,] CPGrid = new CellInformation[x, y];
 		
 		
@@ -187,7 +186,6 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 					
 					foreach(RectPoint p in grid)
 					{
-						float dist = p.DistanceFrom(s);
 						bool found = false;
 
 						
@@ -208,15 +206,13 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 						int currentpointx = s.X;
 						int currentpointy = s.Y;
 						
-						// Chebyshev test: true for the 3x3 block centred on the path cell. The
-						// DistanceFrom value above is not used by the test.
+						// Chebyshev test: true for the 3x3 block centred on the path cell.
 						if ( currentx <= currentpointx + testing && currentx >= currentpointx - testing &&  currenty <= currentpointy + testing && currenty >= currentpointy - testing)
 						{
 							found = true;
 						}
 						if (found == true)
                         {
-                            int currentterrheight = CPGrid[p.X, p.Y].TerrainHeight;
                             
 
                             // This assigns rather than adds, so the 3x3 square around each path
@@ -260,7 +256,6 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 					RectPoint mappoint = new RectPoint(mapx, mapy);
 					foreach(RectPoint p in grid)
 					{
-						float dist = p.DistanceFrom(mappoint);
 						bool found = false;
 
 						

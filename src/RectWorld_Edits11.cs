@@ -54,7 +54,6 @@ public class RectWorld_Edits11 : GLMonoBehaviour
         grid = RectGrid<GameObject>.Rectangle(GRID_WIDTH, GRID_HEIGHT);				//Rectangle grid defined
         map = new RectMap(new Vector2(moveModifier,moveModifier)).To3DXZ();	//3D Grid Definition
 
-        int gridSize = GRID_WIDTH * GRID_HEIGHT;
         CellInformation[,] cellInformationPair = new CellInformation[GRID_WIDTH, GRID_HEIGHT];
 
         int index = 0;
@@ -143,7 +142,6 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     cellInformationPair[p.X, p.Y].onPath = true;
                     foreach (var r in grid)
                     {
-                        float dist = r.DistanceFrom(p);
                         bool addRoot = false;
                         int rootX = r.X;
                         int rootY = r.Y;
@@ -210,7 +208,6 @@ public class RectWorld_Edits11 : GLMonoBehaviour
                     foreach (var r in grid)
                     {
 
-                        float dist = r.DistanceFrom(hillCentre);
                         bool raise = false;
 
                         int rootX = r.X;

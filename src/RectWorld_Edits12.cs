@@ -55,7 +55,6 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 				.To3DXZ();
 
 
-		var Number = numberOfColumns*numberOfRows;
 		var CellInfo = new CellInformation[numberOfColumns,numberOfRows];
 		int counter = 0;
 		// Fills every cell before paths and patches are written, since the later passes read
@@ -127,7 +126,6 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 
 					//If you determine that the terrain nearby is close enough to change heights, go through each hexpoint in the map
 					foreach (var p in grid) {
-						float distance = p.DistanceFrom(point);
 						bool insideRadius = false;
 						int pointX = p.X;
 						int pointY = p.Y;
@@ -179,7 +177,6 @@ public class RectWorld_Edits12 : GLMonoBehaviour {
 
 					//If you determine that the terrain nearby is close enough to change heights, go through each hexpoint in the map
 					foreach (var point in grid) {
-						float distance = point.DistanceFrom(endpoint);
 						bool insideRadius = false;
 
 						int pointX = point.X;

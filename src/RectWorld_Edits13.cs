@@ -166,8 +166,6 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 		//Defines Rectangular Grid Map: Maps Grid Spot to a grid location in the world
 		map = new RectMap(new Vector2 (chunkSize, chunkSize)).To3DXZ();
 		
-		//Grid size equals number of grids in total
-		int sizeofGrid = gridWidthInSquares * gridHeightInSquares; //grid size
 		
 		//Arrays
 		CellInformation[,] CellInfoArray = new CellInformation[gridWidthInSquares, gridHeightInSquares]; //A grid that stores the information
@@ -260,7 +258,6 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					// a random number. A path of n cells therefore costs n times 1500 draws.
 					foreach (RectPoint os in grid)
 					{
-						float D = os.DistanceFrom(p);
 						bool inSquare = false;
 
 						int xPointSelf = os.X;
@@ -324,7 +321,6 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 
 					foreach (RectPoint os in grid)
 					{
-						float D = os.DistanceFrom(MidPoint);
 						bool inSquare = false;
 
 						int xPointSelf = os.X;

@@ -131,7 +131,6 @@ public class RectWorld_Edits2 : GLMonoBehaviour
 				blockie.transform.parent = gridRoot.transform;
 				blockie.transform.rotation = Quaternion.Euler(new Vector3(0, ResultantRotation, 0));
 				blockie.transform.localPosition = map[p];
-				float test = CellInfoArray[IndexA].TerrainType;
 
 				blockie.transform.Translate (0, 1, 0);
 				blockie.transform.localScale = new Vector3(1,1,1);

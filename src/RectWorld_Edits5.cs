@@ -94,7 +94,6 @@ public class RectWorld_Edits5 : GLMonoBehaviour {
 			// p.
 			foreach (var p in grid) {
 
-				float distance = p.DistanceFrom(point);
 
 				bool inRangeToAdd = false;
 

@@ -125,7 +125,6 @@ public class RectWorld_Edits7 : GLMonoBehaviour {
 
 					foreach (var p in grid) {
 
-						float distance = p.DistanceFrom(a4);
 
 						bool inRangeToAdd = false;
 
@@ -140,7 +139,6 @@ public class RectWorld_Edits7 : GLMonoBehaviour {
 						}
 
 						if (inRangeToAdd) {
-							var height2 = cellinfo[cell].TerrainHeight;
 							cellinfo[cell].TerrainHeight = UnityEngine.Random.Range(1, 3);
 						}
 
@@ -174,7 +172,6 @@ public class RectWorld_Edits7 : GLMonoBehaviour {
 
 					foreach (var p in grid) {
 
-						float distance = p.DistanceFrom(point3);
 
 						bool inRangeToAdd = false;
 

@@ -159,7 +159,6 @@ public class RectWorld_Edits8 : GLMonoBehaviour {
 						}
 
 						if (distance <= UnityEngine.Random.Range(1,3)) {
-							var height2 = cellinfo[cell].TerrainHeight;
 							cellinfo[cell].TerrainHeight = UnityEngine.Random.Range(1, 3);
 						}
 

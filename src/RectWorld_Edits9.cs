@@ -94,7 +94,6 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 			//IMap local to this map
 			map = new RectMap(new Vector2(depz, depz)).To3DXZ();
 			
-			int minmax = width * depth;
 			
 			//Make an information array - keep track of spaces
 			
@@ -168,7 +167,6 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 						foreach(RectPoint rp in grid)
 						{
 							
-							float dist = rp.DistanceFrom(result);
 							
 							bool add = false;
 							int gridx = rp.X;
@@ -236,7 +234,6 @@ public class RectWorld_Edits9 : GLMonoBehaviour {
 						
 						foreach(RectPoint rp in grid)
 						{
-							float dist = rp.DistanceFrom(endpointsc);
 							
 							bool add = false;
 							int gridx = rp.X;
