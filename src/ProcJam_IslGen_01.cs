@@ -180,7 +180,7 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 		
 		
 		
-		string testing;
+		string digit;
 		cellInfo[,] readingDMap = new cellInfo[xvar, yvar];
 		// The file needs at least 32 characters, each a single digit. Substring throws past the
 		// end, and int.Parse throws on a non-digit.
@@ -193,9 +193,9 @@ public class ProcJam_IslGen_01 : GLMonoBehaviour
 
 							foreach (var p in grid) {
 									readingDMap [p.X, p.Y] = new cellInfo ();
-									testing = readRecord.Substring (readcoord, 1);
+									digit = readRecord.Substring (readcoord, 1);
 									readcoord += 1;
-									readingDMap [p.X, p.Y].heightCell = int.Parse (testing);
+									readingDMap [p.X, p.Y].heightCell = int.Parse (digit);
 
 
 							}

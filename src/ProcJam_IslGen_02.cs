@@ -209,7 +209,7 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 		
 		
 
-		string testing;
+		string digit;
 		cellInfo[,] readingDMap = new cellInfo[xvar, yvar];
 		int cellUse = UnityEngine.Random.Range (0, 9);
 		string readRecord = chunkL (cellUse);
@@ -231,9 +231,9 @@ public class ProcJam_IslGen_02 : GLMonoBehaviour
 				readingDMap [p.X, p.Y] = new cellInfo ();
 				// Each character must be a digit. The 31st read would run past the end of a
 				// 30-character pattern.
-				testing = readRecord.Substring (readcoord, 1);
+				digit = readRecord.Substring (readcoord, 1);
 				readcoord += 1;
-				readingDMap [p.X, p.Y].heightCell = int.Parse (testing);
+				readingDMap [p.X, p.Y].heightCell = int.Parse (digit);
 				
 				
 			}

@@ -78,7 +78,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 		int maxtowers = 1;
 		
 		int pathcheck = 7;
-        int testing = 1;
+        int footprint = 1;
 		
         // set our prefabs
         GameObject prefab = blockPrefab;
@@ -207,7 +207,7 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 						int currentpointy = s.Y;
 						
 						// Chebyshev test: true for the 3x3 block centred on the path cell.
-						if ( currentx <= currentpointx + testing && currentx >= currentpointx - testing &&  currenty <= currentpointy + testing && currenty >= currentpointy - testing)
+						if ( currentx <= currentpointx + footprint && currentx >= currentpointx - footprint &&  currenty <= currentpointy + footprint && currenty >= currentpointy - footprint)
 						{
 							found = true;
 						}
@@ -265,9 +265,9 @@ public class RectWorld_Edits10 : GLMonoBehaviour
 						int currentpointx = mapx;
 						int currentpointy = mapy;
 
-                        // testing + 1 = 2, so this is a 5x5 square. The path squares use testing
-                        // alone, which makes them 3x3.
-                        if (currentx <= currentpointx + (testing + 1) && currentx >= currentpointx - (testing + 1) && currenty <= currentpointy + (testing + 1) && currenty >= currentpointy - (testing + 1))
+                        // footprint + 1 = 2, so this is a 5x5 square. The path squares use
+                        // footprint alone, which makes them 3x3.
+                        if (currentx <= currentpointx + (footprint + 1) && currentx >= currentpointx - (footprint + 1) && currenty <= currentpointy + (footprint + 1) && currenty >= currentpointy - (footprint + 1))
 						{
 							found = true;
 						}

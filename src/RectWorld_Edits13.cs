@@ -138,11 +138,11 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 		int chunkNumberY = 2; //How many chunks height in the world
 		// Half-width of the box a bump centre may fall in around a seed. A seed at x gets centres
 		// in x-7 to x+6, because Random.Range excludes its upper int bound.
-		int seedsPerChunk = 7; //How many number of seeds to be generated per chunk
+		int randomCreationRadius = 7;
 		
 		// Radius of the square around each cell. The path loop uses a 3 by 3 box; the bump loop
 		// adds 1 more, so each bump raises a 5 by 5 box.
-		int seedsInGeneral = 1;
+		int footprint = 1;
 		
 		//End setting up general statistcs
 		
@@ -279,7 +279,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						int xPointTo = p.X;
 						int yPointTo = p.Y;
 						// The inSquare set here is never read; only the bump loop uses its own.
-						if(xPointSelf <= xPointTo+seedsInGeneral && xPointSelf >= xPointTo-seedsInGeneral && yPointSelf <= yPointTo+seedsInGeneral && yPointSelf >= yPointTo-seedsInGeneral)
+						if(xPointSelf <= xPointTo+footprint && xPointSelf >= xPointTo-footprint && yPointSelf <= yPointTo+footprint && yPointSelf >= yPointTo-footprint)
 						{
 							inSquare = true;
 						}
@@ -314,8 +314,8 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 					IndexA = 0;
 
 
-					int RandomInt1 = Random.Range(xPoint-seedsPerChunk, xPoint+seedsPerChunk);
-					int RandomInt2 = Random.Range(yPoint-seedsPerChunk, yPoint+seedsPerChunk);
+					int RandomInt1 = Random.Range(xPoint-randomCreationRadius, xPoint+randomCreationRadius);
+					int RandomInt2 = Random.Range(yPoint-randomCreationRadius, yPoint+randomCreationRadius);
 
 					RectPoint MidPoint = new RectPoint(RandomInt1, RandomInt2);
 
@@ -331,7 +331,7 @@ public class RectWorld_Edits13 : GLMonoBehaviour
 						int yPointTo = MidPoint.Y;
 						// Only cells inside the grid match, so a centre near the border raises a
 						// clipped box.
-						if(xPointSelf <= xPointTo+seedsInGeneral+1 && xPointSelf >= xPointTo-seedsInGeneral-1 && yPointSelf <= yPointTo+seedsInGeneral+1 && yPointSelf >= yPointTo-seedsInGeneral-1)
+						if(xPointSelf <= xPointTo+footprint+1 && xPointSelf >= xPointTo-footprint-1 && yPointSelf <= yPointTo+footprint+1 && yPointSelf >= yPointTo-footprint-1)
 						{
 							inSquare = true;
 						}
